@@ -1,0 +1,10 @@
+/// <summary>
+/// Spinner button that loads the saved configuration through the sync panel.
+/// </summary>
+public class UIButtonAdminLoadConfig : UIButtonAdminSpin
+{
+    public void OnClick()
+    {
+        Injector.Resolve<UIPanelAdminSync>().Load();
+    }
+}   

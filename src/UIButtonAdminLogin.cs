@@ -1,0 +1,10 @@
+/// <summary>
+/// Spinner button that starts a login through the login panel.
+/// </summary>
+public class UIButtonAdminLogin : UIButtonAdminSpin
+{
+    public void OnClick()
+    {
+        Injector.Resolve<UIPanelAdminLogin>().Login();
+    }
+}

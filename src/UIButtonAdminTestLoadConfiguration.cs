@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Button that loads the configuration directly.
+/// </summary>
+public class UIButtonAdminTestLoadConfiguration : MonoBehaviour
+{
+    public void Start()
+    {
+    }
+
+    public void OnClick()
+    {
+        Injector.Resolve<ConfigurationService>().LoadConfiguration();
+    }
+}

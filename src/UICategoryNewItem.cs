@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UICategoryNewItem : MonoBehaviour
+{
+	public GameObject CategoryItem;
+	public void NewCategory()
+	{
+	}
+}

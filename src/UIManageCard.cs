@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/**
+ * Handles the changing cards
+ */
+public class UIManageCard : MonoBehaviour
+{
+    public GameObject PanelCard;
+    public GameObject PanelCategoriesPicker;
+    public GameObject[] RefreshCardList = new GameObject[3];
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    //save card, used after a change in the Card Panel
+    public void SaveCard()
+    {
+        Symbol symbol = PanelCard.GetComponent<UIPanelCard>().GetCard();
+        App app = Injector.Resolve<App>();
+
+        // Id "-1" marks a card not yet in the app: it is added and linked to the chosen
+        // categories; otherwise it is updated everywhere it appears.
+        if (symbol.Id == "-1")
+        {
+            app.AddSymbol(symbol);
+
+            foreach (Category category in PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().GetSelectedCategories())
+            {
+                category.AddSymbol(symbol);
+            }
+
+            app.SaveConfig();
+        }
+        else
+        {
+            app.UpdateSymbol(symbol, false);
+            app.UpdateSymbolInCategories(symbol);
+            app.SaveConfig();
+        }
+
+        // replace symbol in all panels with same symbol (panel /category/search/filter results)
+        foreach (GameObject refreshObj in RefreshCardList)
+        {
+            refreshObj.GetComponent<IRefreshable>().RefreshContent();
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Panel for building a new custom category with a name and a photo saved as a JPG.
+/// </summary>
+public class UIPanelAdminCreateCategory : MonoBehaviour
+{
+    private App _app;
+    private UIAdminManager _uiAdminManager;
+    private Category _newCategory;
+    private Texture2D _texture;
+
+    public UIInputCategoryName UIInputCategoryName;
+    public RawImage PhotoRawImage;
+
+    private void Awake()
+    {
+        Injector.Bind<UIPanelAdminCreateCategory>(this);
+    }
+
+    /// <summary>
+    /// Starts a fresh draft each time the panel opens; the draft only joins the app in
+    /// SaveCategory.
+    /// </summary>
+    public void Reset()
+    {
+        _app = Injector.Resolve<App>();
+        _uiAdminManager = Injector.Resolve<UIAdminManager>();
+
+        int count = _app.GetCategoriesCount();
+
+        _newCategory = new Category();
+        // Id comes from the current count, e.g. 4 categories gives "cat5"; after a removal this
+        // can match an existing id.
+        _newCategory.Id = "cat" + (count + 1);
+        // The border name doubles as the image file name, e.g. "cat5_image.jpg" under the custom
+        // folder.
+        _newCategory.Border = _newCategory.Id + "_image";
+        _newCategory.Color1 = "";
+        _newCategory.Color2 = "";
+        _newCategory.Image1 = "";
+        _newCategory.Image2 = "";
+        _newCategory.Locale = "vlastne";
+        _newCategory.Name = Injector.Resolve<LocalizationService>().Translate(_newCategory.Locale);
+        _newCategory.IsCustom = true;
+
+        // Blank 512 texture so saving without picking a photo still writes a file.
+        _texture = TextureSprite.CreateEmptyTexture(512);
+        PhotoRawImage.texture = _texture;
+
+        UIInputCategoryName.Initialize(_newCategory);
+    }
+
+    public void PickImage()
+    {
+        Injector.Resolve<GalleryService>().PickImage(SaveImage);
+    }
+
+    public void TakePhoto()
+    {
+        Injector.Resolve<CameraService>().TakePhoto(SaveImage);
+    }
+
+    private void SaveImage(Texture2D texture)
+    {
+        _texture = texture;
+        PhotoRawImage.texture = _texture;
+    }
+
+    /// <summary>
+    /// Adds to the app, writes the image, then saves the configuration, so the saved setup lists
+    /// the new category.
+    /// </summary>
+    public void SaveCategory()
+    {
+        _app.AddCategory(_newCategory);
+
+        var folderPath = Application.persistentDataPath + "/custom";
+        if (!Directory.Exists(folderPath))
+        {
+            Directory.CreateDirectory(folderPath);
+        }
+
+        byte[] bytes = _texture.EncodeToJPG();
+        File.WriteAllBytes(folderPath + "/" + _newCategory.Border + ".jpg", bytes);
+
+        Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        _uiAdminManager.OpenAdminPanel();
+    }
+}

@@ -1,0 +1,166 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Panel for building a new custom card with a photo, a category and an optional microphone
+/// recording.
+/// </summary>
+public class UIPanelAdminCreateSymbol : MonoBehaviour
+{
+    private App _app;
+    private UIAdminManager _uiAdminManager;
+    private Symbol _symbol;
+    private Texture2D _texture;
+    private bool _shouldSaveSound = false;
+    private string _microphoneDeviceName;
+
+    public UIInputSymbolName UIInputSymbolName;
+
+    public RawImage PhotoRawImage;
+
+    public UIButtonAdminSelectCategory UIButtonAdminSelectCategory;
+
+    public Button ButtonRecordSound;
+    public Button ButtonStopRecording;
+    public Button ButtonPlaySound;
+    public Button ButtonRemoveSound;
+
+    private void Awake()
+    {
+        Injector.Bind<UIPanelAdminCreateSymbol>(this);
+    }
+
+    public void Reset()
+    {
+        _app = Injector.Resolve<App>();
+        _uiAdminManager = Injector.Resolve<UIAdminManager>();
+
+        _texture = TextureSprite.CreateEmptyTexture(512);
+        PhotoRawImage.texture = _texture;
+
+        // Recording state resets per opening so buttons from a previous draft don't show.
+        _shouldSaveSound = false;
+        _microphoneDeviceName = null;
+
+        // With no microphone the device name stays null, which Unity's Microphone API takes as the
+        // default device.
+        if (Microphone.devices.Length > 0)
+        {
+            _microphoneDeviceName = Microphone.devices[0];
+        }
+
+        int count = _app.GetSymbolsCount();
+
+        _symbol = new Symbol();
+        // Id from the current card count, e.g. 10 cards gives "c11"; removals can make it collide.
+        _symbol.Id = "c" + (count + 1);
+        _symbol.Locale = "vlastne";
+        _symbol.Border = _symbol.Id + "_image";
+        // New cards start in category "2"; GetCategoryById must find it or the select button gets
+        // no category.
+        _symbol.CategoryId = "2"; // Default category id
+        _symbol.Name = Injector.Resolve<LocalizationService>().Translate(_symbol.Locale);
+        _symbol.Sound = null;
+        _symbol.IsCustom = true;
+
+        UIInputSymbolName.Initialize(_symbol);
+        UIButtonAdminSelectCategory.Initialize(_app.GetCategoryById(_symbol.CategoryId), ChangeCategory);
+        UpdateSoundButtons();
+    }
+
+    public void PickImage()
+    {
+        Injector.Resolve<GalleryService>().PickImage(SaveImage);
+    }
+
+    public void TakePhoto()
+    {
+        Injector.Resolve<CameraService>().TakePhoto(SaveImage);
+    }
+
+    private void SaveImage(Texture2D texture)
+    {
+        _texture = texture;
+        PhotoRawImage.texture = _texture;
+    }
+
+    public void RecordSound()
+    {
+        // Looping 5-second clip at 44100 Hz; a longer take overwrites its own start.
+        AudioUtil.SetClip(Microphone.Start(_microphoneDeviceName, true, 5, 44100));
+        UpdateSoundButtons();
+    }
+
+    public void StopRecording()
+    {
+        // Read the position before End, since it is no longer available once recording stops.
+        int lastRecordedPosition = Microphone.GetPosition(_microphoneDeviceName);
+        Microphone.End(_microphoneDeviceName);
+
+        _shouldSaveSound = true;
+        // Only the sound name is set here; the recorded clip is not written by this panel.
+        _symbol.Sound = _symbol.Id + "_sound";
+
+        UpdateSoundButtons();
+    }
+
+    public void PlaySound()
+    {
+        UpdateSoundButtons();
+    }
+
+    public void RemoveSound()
+    {
+        _shouldSaveSound = false;
+        _symbol.Sound = null;
+
+        UpdateSoundButtons();
+    }
+
+    /// <summary>
+    /// Adds the card to the app list and to its category before saving the configuration, so both
+    /// stay consistent on disk.
+    /// </summary>
+    public void SaveSymbol()
+    {
+        _app.AddSymbol(_symbol);
+        _app.GetCategoryById(_symbol.CategoryId).AddSymbol(_symbol);
+
+        var folderPath = Application.persistentDataPath + "/custom";
+        if (!Directory.Exists(folderPath))
+        {
+            Directory.CreateDirectory(folderPath);
+        }
+
+        byte[] bytes = _texture.EncodeToJPG();
+        File.WriteAllBytes(folderPath + "/" + _symbol.Border + ".jpg", bytes);
+
+        Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        _uiAdminManager.OpenAdminPanel();
+    }
+
+    /// <summary>
+    /// Record shows only when idle with no take; Stop only while recording; Play and Remove only
+    /// once a take exists.
+    /// </summary>
+    private void UpdateSoundButtons()
+    {
+        ButtonRecordSound.gameObject.SetActive(!Microphone.IsRecording(_microphoneDeviceName) && !_shouldSaveSound);
+        ButtonStopRecording.gameObject.SetActive(Microphone.IsRecording(_microphoneDeviceName));
+        ButtonPlaySound.gameObject.SetActive(_shouldSaveSound);
+        ButtonRemoveSound.gameObject.SetActive(_shouldSaveSound);
+    }
+
+    private void OnDisable()
+    {
+    }
+
+    /// <summary>
+    /// Only the draft changes; the category lists are updated on save.
+    /// </summary>
+    private void ChangeCategory(Category newCategory)
+    {
+        _symbol.CategoryId = newCategory.Id;
+    }
+}

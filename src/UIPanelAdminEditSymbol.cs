@@ -1,0 +1,75 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Edits an existing card: name, colours, category and removal.
+/// </summary>
+public class UIPanelAdminEditSymbol : MonoBehaviour
+{
+    private Symbol _symbol;
+
+    public UIInputSymbolName UIInputSymbolName;
+    
+    public Transform ImageContainer;
+
+    public UILayerColorPicker UILayerColorPicker1;
+    public UILayerColorPicker UILayerColorPicker2;
+
+    public UIButtonAdminSelectCategory UIButtonAdminSelectCategory;
+    public UIButtonAdminRemoveSymbol UIButtonAdminRemoveSymbol;
+
+    private void Awake()
+    {
+        Injector.Bind<UIPanelAdminEditSymbol>(this);
+    }
+
+    public void OpenSymbol(Symbol symbol)
+    {
+        // Remove the previous preview before drawing, otherwise card images stack in the
+        // container.
+        foreach (Transform child in ImageContainer.transform)
+        {
+            Destroy(child.gameObject);
+        }
+
+        _symbol = symbol;
+
+        UIButtonAdminSelectCategory.Initialize(Injector.Resolve<App>().GetCategoryById(_symbol.CategoryId), ChangeCategory);
+        UIButtonAdminRemoveSymbol.Initialize();
+        
+        UIInputSymbolName.Initialize(symbol);
+        UILayerColorPicker1.Initialize(symbol, Draw);
+        UILayerColorPicker2.Initialize(symbol, Draw);
+        Draw();
+    }
+
+    private void Draw()
+    {
+        Injector.Resolve<DrawingService>().Draw(_symbol, ImageContainer);
+    }
+
+    /// <summary>
+    /// Order matters: remove from the old category while CategoryId still names it, then switch and
+    /// add to the new one.
+    /// </summary>
+    private void ChangeCategory(Category newCategory)
+    {
+        Injector.Resolve<App>().GetCategoryById(_symbol.CategoryId).RemoveSymbol(_symbol);
+        _symbol.CategoryId = newCategory.Id;
+        newCategory.AddSymbol(_symbol);
+
+        Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+    }
+
+    /// <summary>
+    /// Takes the card out of its category and saves; it stays in the app's card list.
+    /// </summary>
+    public void RemoveSymbol()
+    {
+        Injector.Resolve<App>().GetCategoryById(_symbol.CategoryId).RemoveSymbol(_symbol);
+
+        Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        
+        Injector.Resolve<UIAdminManager>().Back();
+    }
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// One row in the saved-sequences list; it shows read-only symbol cards and row buttons for a
+/// single sequence.
+/// </summary>
+public class UIPanelSequenceRow : MonoBehaviour
+{
+    public Transform SequenceContent;
+    
+    public GameObject SequenceCard;
+    
+    public GameObject RowButtonsPanel;
+    
+    protected int _sequenceId;
+
+    protected UIPanelSequences _uiPanelSequences;
+
+    protected App _app;
+
+    public void Initialize(SequenceModel sequenceModel)
+    {
+        var uiPanelSequences = Injector.Resolve<UIPanelSequences>();
+        _app = Injector.Resolve<App>();
+        _sequenceId = sequenceModel.id;
+        _uiPanelSequences = uiPanelSequences;
+        var symbols = SequenceModel.getSequenceSymbols(sequenceModel.id);
+        var container = SequenceContent;
+        var localizationService = Injector.Resolve<LocalizationService>();
+        foreach (var SequenceSymbol in symbols)
+        {
+            var sequenceItem = Instantiate(
+                    SequenceCard,
+                    container)
+                .GetComponent<UICardSequenceItem>();
+            // Symbols without a stored name fall back to the translation of their locale key.
+            if (SequenceSymbol.Name == null || SequenceSymbol.Name.Length == 0)
+            {
+                SequenceSymbol.Name = localizationService.Translate(SequenceSymbol.Locale);
+            }
+
+            sequenceItem.Initialize(SequenceSymbol);
+        }
+        var buttons = RowButtonsPanel.GetComponentsInChildren<UIButtonSequenceRow>();
+        foreach (var button in buttons)
+        {
+            button.Initialize(sequenceModel);
+        }
+    }
+
+    public int GetId()
+    {
+        return _sequenceId;
+    }
+
+    public virtual void DeleteSequence()
+    {
+        _uiPanelSequences.DeleteSequence(_sequenceId);
+    }
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Task list; it registers under its own type, so task rows resolve this panel rather than the
+/// sequence list.
+/// </summary>
+public class UIPanelTaskSequences : UIPanelSequences
+{
+    private void Awake()
+    {
+        Injector.Bind<UIPanelTaskSequences>(this);
+    }
+    
+    public void Start()
+    {
+        RefreshContent();
+    }
+
+    /// <summary>
+    /// Rebuilds only when flagged, like the base class, but loads tasks through TaskModel.
+    /// </summary>
+    public override bool RefreshContent()
+    {
+        if (!_needRefresh)
+        {
+            return false;
+        }
+        Clear();
+        var sequences = TaskModel.GetSequences(true);
+        foreach (var taskModel in sequences)
+        {
+            var c = Instantiate(
+                PanelSequenceRowPrefab,
+                Vector3.zero,
+                Quaternion.identity,
+                Content);
+            var sequenceRow = c.GetComponent<UIPanelTaskSequenceRow>();
+            _sequenceRows.Add(c);
+            sequenceRow.Initialize(taskModel);
+        }
+
+        _needRefresh = false;
+        return true;
+    }
+
+    public void EditSequence(int sequenceId)
+    {
+        var symbolsCanvas = PanelSequenceInit.GetComponent<UIPanelTask>();
+        symbolsCanvas.Initialize(sequenceId);
+        Injector.Resolve<UIState>().ShowPanelEditTask();
+    }
+    
+    /// <summary>
+    /// Matches rows through UIPanelTaskSequenceRow and deletes the stored task after the first
+    /// match.
+    /// </summary>
+    public override void DeleteSequence(int sequenceId)
+    {
+        var count = 0;
+        foreach (var row in _sequenceRows)
+        {
+            if (row.GetComponent<UIPanelTaskSequenceRow>().GetId() == sequenceId)
+            {
+                Destroy(_sequenceRows[count]);
+                _sequenceRows.RemoveAt(count);
+                TaskModel.Delete(sequenceId);
+                return;
+            }
+            count++;
+        }
+    }
+}
