@@ -109,14 +109,14 @@ public class ConfigurationService
     private void LoadDefaultConfiguration()
     {
         _app.ClearAll();
-        Category[] categories = CSVReader.Read<Category>("Configs/Categories");
+        var categories = CSVReader.Read<Category>("Configs/Categories");
         foreach (Category category in categories)
         {
             category.Name = _localizationService.Translate(category.Locale);
             _app.AddCategory(category);
         }
 
-        Symbol[] symbols = CSVReader.Read<Symbol>("Configs/Symbols");
+        var symbols = CSVReader.Read<Symbol>("Configs/Symbols");
         foreach (Symbol symbol in symbols)
         {
             symbol.Name = _localizationService.Translate(symbol.Locale);
@@ -140,7 +140,7 @@ public class ConfigurationService
         _localizationService = Injector.Resolve<LocalizationService>();
         _localizationService.LoadDownloadedAssetsLocale();
 
-        Category[] categories = CSVReader.ReadStr<Category>(
+        var categories = CSVReader.ReadStr<Category>(
             new StreamReader(Application.persistentDataPath + "/assets/Configs/Categories.json").ReadToEnd()
         );
         foreach (Category category in categories)
@@ -154,7 +154,7 @@ public class ConfigurationService
         }
         yield return null;
 
-        Symbol[] symbols = CSVReader.ReadStr<Symbol>(
+        var symbols = CSVReader.ReadStr<Symbol>(
             new StreamReader(Application.persistentDataPath + "/assets/Configs/Symbols.json").ReadToEnd()
         );
         foreach (Symbol symbol in symbols)

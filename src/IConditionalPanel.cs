@@ -1,0 +1,7 @@
+/// <summary>
+/// A panel shown only when its condition holds.
+/// </summary>
+public interface IConditionalPanel
+{
+    bool ShouldBeVisible();
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class LoadConfigRequestDTO
+{
+    public string token;
+}

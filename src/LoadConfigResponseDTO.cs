@@ -1,0 +1,7 @@
+[System.Serializable]
+public class LoadConfigResponseDTO
+{
+    public int status;
+    public string message;
+    public string config;
+}

@@ -1,0 +1,8 @@
+[System.Serializable]
+public class LoginRequestDTO
+{
+    public string email;
+    public string password;
+    public string deviceId;
+    public string platform;
+}

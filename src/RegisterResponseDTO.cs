@@ -1,0 +1,7 @@
+[System.Serializable]
+public class RegisterResponseDTO
+{
+    public int status;
+    public string message;
+    public string token;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class SaveConfigRequestDTO
+{
+    public string config;
+    public string token;
+}

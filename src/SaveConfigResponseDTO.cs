@@ -1,0 +1,6 @@
+[System.Serializable]
+public class SaveConfigResponseDTO
+{
+    public int status;
+    public string message;
+}
