@@ -8,12 +8,19 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    public static void Main()
+    /// <summary>
+    /// --admin starts in admin mode, as a logged-in parent would be.
+    /// </summary>
+    public static void Main(string[] args)
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Console.OutputEncoding = new UTF8Encoding(false);
         GameObject canvas = Scene.Build();
+        if (Array.IndexOf(args, "--admin") >= 0)
+        {
+            UIState.SetAdmin(true);
+        }
         RunFrames();
 
         string line;

@@ -1,5 +1,6 @@
 // Builds what the Unity scene would hold: the canvas, its panels with their scripts, and the prefabs.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
@@ -8,6 +9,9 @@ using UnityEngine.UI;
 public static partial class Scene
 {
     static Transform Prefabs;
+    static UIPanelSequence MainStrip;
+    static List<GameObject> CardPanels = new List<GameObject>();
+    static List<GameObject> CategoryPanels = new List<GameObject>();
 
     /// <summary>
     /// Everything is built under an inactive canvas and woken at once, so every Awake (and each
@@ -42,15 +46,19 @@ public static partial class Scene
                 Btn("ButtonBack", panel.transform, "Back", uiState.ShowMainPanel);
             }
         }
-        BuildMain(uiState, uiGlobal);
+        BuildMain(uiState);
+        BuildSequences(uiState);
+        BuildManagement(uiState);
         BuildAdmin(canvas.transform);
         BuildAuth(canvas.transform);
+        uiGlobal.RefreshCardPanels = CardPanels.ToArray();
+        uiGlobal.RefreshCategoryPanels = CategoryPanels.ToArray();
 
         canvas.SetActive(true);
         return canvas;
     }
 
-    static void BuildMain(UIState uiState, UIGlobal uiGlobal)
+    static void BuildMain(UIState uiState)
     {
         uiState.PanelMain.AddComponent<RectTransform>();
         uiState.PanelMain.AddComponent<SafeAreaPanel>();
@@ -73,6 +81,7 @@ public static partial class Scene
         strip.ContentGO = Make("Content", strip.transform).transform;
         strip.ButtonLine = SequenceButtons(strip.transform, strip, null);
         cards.SequencePanel = strip.transform;
+        MainStrip = strip;
 
         ButtonMute mute = Btn("ButtonMute", main, "", null).gameObject.AddComponent<ButtonMute>();
         mute.MutedText = "Sound off";
@@ -102,8 +111,8 @@ public static partial class Scene
         HideOnPlatform hide = strip.ButtonLine.transform.GetChild(3).gameObject.AddComponent<HideOnPlatform>();
         hide.Platforms = new[] { RuntimePlatform.WebGLPlayer };
 
-        uiGlobal.RefreshCardPanels = new[] { cards.gameObject };
-        uiGlobal.RefreshCategoryPanels = new[] { categories.gameObject };
+        CardPanels.Add(cards.gameObject);
+        CategoryPanels.Add(categories.gameObject);
     }
 
     /// <summary>
@@ -186,30 +195,6 @@ public static partial class Scene
         Btn("ButtonLeft", item.Popup.transform, "<", item.MoveLeft);
         Btn("ButtonRight", item.Popup.transform, ">", item.MoveRight);
         return prefab;
-    }
-
-    /// <summary>
-    /// The admin screen: UIAdminManager and its seven panels.
-    /// </summary>
-    static void BuildAdmin(Transform canvas)
-    {
-        UIAdminManager manager = Make("Admin", canvas).AddComponent<UIAdminManager>();
-        foreach (FieldInfo field in typeof(UIAdminManager).GetFields())
-        {
-            field.SetValue(manager, Make(field.Name, manager.transform));
-        }
-    }
-
-    /// <summary>
-    /// The account screen: UIAuthManager and its five panels.
-    /// </summary>
-    static void BuildAuth(Transform canvas)
-    {
-        UIAuthManager manager = Make("Auth", canvas).AddComponent<UIAuthManager>();
-        foreach (FieldInfo field in typeof(UIAuthManager).GetFields())
-        {
-            field.SetValue(manager, Make(field.Name, manager.transform));
-        }
     }
 
     static GameObject Make(string name, Transform parent, bool active = true)

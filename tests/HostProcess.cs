@@ -10,22 +10,15 @@ using System.Threading.Tasks;
 /// </summary>
 public class HostProcess
 {
-    public static readonly string Root = FindRoot();
-
     public readonly string DataDir = Directory.CreateTempSubdirectory("cards-").FullName;
     public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
+    public string Arguments = "";
     public string Errors = "";
 
     public string Run(params string[] commands)
     {
-        return Start("example", "Host.dll", commands);
-    }
-
-    public string Start(string project, string dll, string[] commands)
-    {
-        string configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent.Parent.Name;
-        string path = Path.Combine(Root, project, "bin", configuration, "net10.0", dll);
-        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + path + "\"")
+        string path = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + path + "\" " + Arguments)
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
@@ -67,13 +60,4 @@ public class HostProcess
         return start < 0 ? "" : output.Substring(start + 1);
     }
 
-    static string FindRoot()
-    {
-        DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(directory.FullName, "README.md")))
-        {
-            directory = directory.Parent;
-        }
-        return directory.FullName;
-    }
 }
