@@ -59,5 +59,4 @@ public class HostProcess
         int start = output.LastIndexOf("\n" + name);
         return start < 0 ? "" : output.Substring(start + 1);
     }
-
 }
