@@ -25,6 +25,7 @@ public class SequenceModel
         sequenceModel.sequence = sequenceCSV;
         sequenceModel.Sound = sound;
         _getApp().AddSequence(sequenceModel);
+        _getApp().SaveConfig();
 
         return sequenceModel.id;
     }

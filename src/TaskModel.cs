@@ -17,6 +17,7 @@ public class TaskModel : SequenceModel
         task.sequence = sequenceCSV;
         task.Sound = sound;
         _getApp().AddTask(task);
+        _getApp().SaveConfig();
 
         return task.id;
     }
