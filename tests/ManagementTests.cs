@@ -1,0 +1,197 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// Card and category management, the card chooser and printing, run from the host in admin mode.
+/// </summary>
+public class ManagementTests
+{
+    const string Manage = "click PanelMain/Menu/AdminButtons/ButtonManageCards";
+    const string Board = "PanelMain/Categories/Content/ButtonCategory(Clone)";
+    const string Photo = "Resources/Symbols/auto.png";
+
+    static string[] Texts(string output)
+    {
+        return Regex.Matches(output, "text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+    }
+
+    /// <summary>
+    /// An admin host whose camera sees a card picture and whose microphone hears a second of tone.
+    /// </summary>
+    static HostProcess Host()
+    {
+        HostProcess host = new HostProcess { Arguments = "--admin" };
+        string tone = Path.Combine(host.DataDir, "..", Path.GetFileName(host.DataDir) + ".wav");
+        using (BinaryWriter w = new BinaryWriter(File.Create(tone)))
+        {
+            w.Write("RIFF"u8);
+            w.Write(36 + 16000);
+            w.Write("WAVEfmt "u8);
+            w.Write(new byte[] { 16, 0, 0, 0, 1, 0, 1, 0, 0x40, 0x1F, 0, 0, 0x80, 0x3E, 0, 0, 2, 0, 16, 0 });
+            w.Write("data"u8);
+            w.Write(16000);
+            for (int i = 0; i < 8000; i++)
+            {
+                w.Write((short)(8000 * Math.Sin(i / 5.0)));
+            }
+        }
+        host.Environment["STUB_MICROPHONE_WAV"] = tone;
+        host.Environment["STUB_CAMERA_IMAGE"] = Path.Combine(AppContext.BaseDirectory, Photo);
+        return host;
+    }
+
+    /// <summary>
+    /// The commands that take a photo, pick the front and back colours and record a sound on an editor.
+    /// </summary>
+    static string[] Edit(string panel)
+    {
+        return new[]
+        {
+            "click " + panel + "/Tabs/ButtonColors", "click " + panel + "/Colors/Content/ColorTile(Clone)#2",
+            "click " + panel + "/Colors/ButtonBackColor", "click " + panel + "/Colors/Content/ColorTile(Clone)#3",
+            "click " + panel + "/Tabs/ButtonImage", "click " + panel + "/ImagePicker/ButtonCamera",
+            "click " + panel + "/Tabs/ButtonSound", "click " + panel + "/Sound/Record", "click " + panel + "/Sound/Record",
+        };
+    }
+
+    [Fact]
+    public void ACategoryIsHiddenAndShownAgainRemovedAndEdited()
+    {
+        const string List = "PanelCategories/Categories/Content/CategoryItem(Clone)";
+        HostProcess host = Host();
+        host.Run(Manage, "click PanelManageCardMenu/ButtonCategories", "click " + List + "#2", "click " + List + "#2/Popup/ButtonShow");
+        string output = host.Run(new[]
+        {
+            "show PanelMain/Categories", Manage, "click PanelManageCardMenu/ButtonCategories",
+            "click " + List + "#2", "click " + List + "#2/Popup/ButtonShow",
+            "click " + List + "#3", "click " + List + "#3/Popup/ButtonRemove",
+            "click " + List, "click " + List + "/Popup/ButtonEdit", "type PanelCategoryEdit/Card/Input Zvieratá",
+        }.Concat(Edit("PanelCategoryEdit")).Concat(new[]
+        {
+            "click PanelCategoryEdit/ButtonSave", "click PanelCategoryEdit/ButtonBack", "show PanelMain/Categories", "click " + Board,
+        }).ToArray());
+
+        Assert.Equal(new[] { "JA", "HRAČKY" }, Texts(output.Substring(0, output.LastIndexOf("\nCategories"))));
+        string board = HostProcess.Last(output, "Categories");
+        Assert.Equal(new[] { "ZVIERATÁ", "JEDLO" }, Texts(board));
+        Assert.Contains("Image image=none color=#3F8ECAFF\n        Layer1 image=none color=#FFFFFFFF\n        Layer2 image= color=#000000FF", board.Replace("\r", ""));
+        Assert.Contains("Audio: play  (1.00s)", board);
+        Assert.Contains("\"Name\":\"Zvieratá\",\"Color1\":\"#000000\",\"Color2\":\"#3F8ECA\",\"Sound_SK\":\"1\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
+    }
+
+    [Fact]
+    public void ANewCategoryWithAPhotoIsListedEverywhereAndItsPictureIsSaved()
+    {
+        const string New = "PanelCategoryNew";
+        HostProcess host = Host();
+        string output = host.Run(new[]
+        {
+            Manage, "click PanelManageCardMenu/ButtonCategories", "click PanelCategories/ButtonNew",
+            "type " + New + "/Card/Input Zvieratá", "click " + New + "/ImagePicker/ButtonCamera",
+            "click " + New + "/ImagePicker/ButtonDelete", "show " + New + "/Card",
+        }.Concat(Edit(New)).Concat(new[]
+        {
+            "click " + New + "/ButtonAdd", "click " + New + "/ButtonBack", "show PanelMain/Categories", "click " + Board + "#4",
+            Manage, "click PanelManageCardMenu/ButtonCards", "show PanelSymbols/Categories",
+            "click PanelSymbols/ButtonBack", Manage, "click PanelManageCardMenu/ButtonCategories", "show PanelCategories/Categories",
+        }).ToArray());
+
+        Assert.Contains("Layer2 image=none", output.Substring(0, output.IndexOf("\nCategories")));
+        Assert.Contains("Audio: play  (1.00s)", output);
+        foreach (string list in Regex.Split(output, "\n(?=Categories)").Skip(1))
+        {
+            Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY", "ZVIERATÁ" }, Texts(list).Where(t => t != "✓").Take(4));
+        }
+        byte[] picture = File.ReadAllBytes(Path.Combine(host.DataDir, "custom", "Picture", "c4.png"));
+        Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, Photo))[16..24], picture[16..24]);
+    }
+
+    [Fact]
+    public void ACardIsDeselectedRemovedAndEditedIntoOtherCategories()
+    {
+        const string Cards = "PanelSymbols/Cards/Content/CardItem(Clone)";
+        const string Edit = "PanelSymbolEdit";
+        HostProcess host = Host();
+        string output = host.Run(new[]
+        {
+            Manage, "click PanelManageCardMenu/ButtonCards", "click " + Cards, "click " + Cards + "/Popup/ButtonSelect",
+            "click " + Cards + "#2", "click " + Cards + "#2/Popup/ButtonRemove",
+            "click " + Cards + "#2", "click " + Cards + "#2/Popup/ButtonEdit", "type " + Edit + "/Card/Input More",
+        }.Concat(ManagementTests.Edit(Edit)).Concat(new[]
+        {
+            "click " + Edit + "/Tabs/ButtonCategories", "click " + Edit + "/CategoriesPicker/Content/CategoryPick(Clone)",
+            "click " + Edit + "/CategoriesPicker/Content/CategoryPick(Clone)#3", "click " + Edit + "/ButtonSave",
+            "click " + Edit + "/ButtonBack", "show PanelMain/Cards", "click " + Board + "#3", "show PanelMain/Cards",
+            "click PanelMain/Cards/Content/ButtonCard(Clone)#3",
+        }).ToArray());
+
+        Assert.Empty(Texts(output.Substring(0, output.IndexOf("Audio: play kat_hracky"))));
+        Assert.Equal(new[] { "LOPTA", "AUTO", "MORE" }, Texts(HostProcess.Last(output, "Cards")));
+        Assert.Contains("Audio: play  (1.00s)", HostProcess.Last(output, "Cards"));
+        string config = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
+        Assert.Contains("\"SymbolsMap\":[\"1\"]", config);
+        Assert.Contains("\"SymbolsMap\":[\"3\",\"4\"]", config);
+        Assert.Contains("\"SymbolsMap\":[\"5\",\"6\",\"4\"]", config);
+        Assert.Matches("\"Locale\":\"sym_ja\"[^}]*\"IsSelected\":false", config);
+        Assert.Matches("\"Name\":\"More\",\"Color1\":\"#000000\",\"Color2\":\"#3F8ECA\",\"Sound\":\"4\"", config);
+    }
+
+    [Fact]
+    public void NewCardsLandInTheirCategoriesFromTheAddSlotAndFromTheNewCardPanel()
+    {
+        const string New = "PanelSymbolNew";
+        const string Panel = "PanelNewCard";
+        HostProcess host = Host();
+        string output = host.Run(new[]
+        {
+            Manage, "click PanelManageCardMenu/ButtonCards", "click PanelSymbols/Categories/Content/ButtonCategory(Clone)#3",
+            "click PanelSymbols/Cards/Content/ButtonAdd", "type " + New + "/Card/Input Pes",
+        }.Concat(Edit(New)).Concat(new[]
+        {
+            "click " + New + "/Tabs/ButtonCategories", "click " + New + "/ButtonAdd", "click " + New + "/ButtonBack",
+            Manage, "click PanelManageCardMenu/ButtonNewCard", "click " + Panel + "/ImagePicker/ButtonCamera",
+            "type " + Panel + "/Card/EditCard/Input Mačka", "click " + Panel + "/Colors/Content/ColorTile(Clone)#2",
+            "click " + Panel + "/Sound/Record", "click " + Panel + "/Sound/Record", "click " + Panel + "/CategoriesPicker/Content/CategoryPick(Clone)#2", "click " + Panel + "/ButtonSave",
+            "click " + Panel + "/ButtonBack", "click " + Board + "#3", "show PanelMain/Cards",
+            "click PanelMain/Cards/Content/ButtonCard(Clone)#3", "click " + Board + "#2", "show PanelMain/Cards",
+        }).ToArray());
+
+        string hracky = output.Substring(output.IndexOf("\nCards"));
+        Assert.Equal(new[] { "LOPTA", "AUTO", "PES" }, Texts(hracky.Substring(0, hracky.IndexOf("Audio: play kat_jedlo"))));
+        Assert.Contains("Audio: play  (1.00s)", hracky);
+        Assert.Equal(new[] { "JABLKO", "VODA", "MAČKA" }, Texts(HostProcess.Last(output, "Cards")));
+        Assert.Equal(2, Regex.Matches(output, "image1 image= color=#000000FF").Count);
+        Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Picture", "s7.png")));
+    }
+
+    [Fact]
+    public void TogglingACardInTheChooserHidesAndShowsItOnTheBoard()
+    {
+        const string Card = "click PanelSelectCards/Cards/Content/ButtonCardSelect(Clone)#2";
+        string output = Host().Run(
+            Manage, "click PanelManageCardMenu/ButtonSelectCards", Card, "click PanelSelectCards/ButtonBack", "show PanelMain/Cards",
+            Manage, "click PanelManageCardMenu/ButtonSelectCards", Card, "click PanelSelectCards/ButtonBack", "show PanelMain/Cards");
+
+        Assert.Equal(new[] { "JA", "VODA", "JA", "CHCEM", "VODA" }, Texts(output));
+    }
+
+    [Fact]
+    public void TickedCardsAreShownAndExportedToAPdf()
+    {
+        const string Card = "click PanelPrintManage/Cards/Content/PrintCard(Clone)";
+        HostProcess host = Host();
+        string output = host.Run(
+            Manage, "click PanelManageCardMenu/ButtonPrint", Card, Card + "#3", Card + "#3",
+            "click PanelPrintManage/Categories/Content/ButtonCategory(Clone)#3", Card + "#2",
+            "click PanelPrintManage/ButtonShowSelected", "show PanelPrintShowSelected/Content",
+            "click PanelPrintShowSelected/ButtonExport", "wait 1");
+
+        Assert.Equal(new[] { "JA", "AUTO" }, Texts(output));
+        string pdf = File.ReadAllText(Directory.GetFiles(host.DataDir, "*.pdf").Single());
+        Assert.StartsWith("%PDF", pdf);
+        Assert.Contains("/Type/Pages/Count 1", pdf);
+    }
+}
