@@ -115,7 +115,8 @@ public class App : MonoBehaviour
 
     /// <summary>
     /// A new "-1" card gets a fresh numeric id. An id "12_3" from the data files goes through
-    /// Symbol.Init and the card joins category "3"; a card listed already is not added again.
+    /// Symbol.Init and the card joins category "3", its CategoryId; a card listed already is not
+    /// added again.
     /// </summary>
     public void AddSymbol(Symbol symbol)
     {
@@ -126,6 +127,7 @@ public class App : MonoBehaviour
         else if (symbol.Id.Contains("_"))
         {
             string categoryId = symbol.Init();
+            symbol.CategoryId = categoryId;
             Symbol stored = GetSymbolById(symbol.Id);
             if (stored != null)
             {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Panel for building a new custom category with a name and a photo saved as a JPG.
+/// Panel for building a new custom category with a name and a photo saved as its custom picture.
 /// </summary>
 public class UIPanelAdminCreateCategory : MonoBehaviour
 {
@@ -35,12 +35,11 @@ public class UIPanelAdminCreateCategory : MonoBehaviour
         // Id comes from the current count, e.g. 4 categories gives "cat5"; after a removal this
         // can match an existing id.
         _newCategory.Id = "cat" + (count + 1);
-        // The border name doubles as the image file name, e.g. "cat5_image.jpg" under the custom
-        // folder.
+        // The border name doubles as the custom picture's name, e.g. custom/Picture/cat5_image.png.
         _newCategory.Border = _newCategory.Id + "_image";
         _newCategory.Color1 = "";
         _newCategory.Color2 = "";
-        _newCategory.Image1 = "";
+        _newCategory.Image1 = _newCategory.Border;
         _newCategory.Image2 = "";
         _newCategory.Locale = "vlastne";
         _newCategory.Name = Injector.Resolve<LocalizationService>().Translate(_newCategory.Locale);
@@ -77,14 +76,8 @@ public class UIPanelAdminCreateCategory : MonoBehaviour
     {
         _app.AddCategory(_newCategory);
 
-        var folderPath = Application.persistentDataPath + "/custom";
-        if (!Directory.Exists(folderPath))
-        {
-            Directory.CreateDirectory(folderPath);
-        }
-
-        byte[] bytes = _texture.EncodeToJPG();
-        File.WriteAllBytes(folderPath + "/" + _newCategory.Border + ".jpg", bytes);
+        byte[] bytes = _texture.EncodeToPNG();
+        File.WriteAllBytes(DrawingService.GetCustomPicturePath(_newCategory.Image1, true), bytes);
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
         _uiAdminManager.OpenAdminPanel();

@@ -57,6 +57,7 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         _symbol.Id = "c" + (count + 1);
         _symbol.Locale = "vlastne";
         _symbol.Border = _symbol.Id + "_image";
+        _symbol.Image1 = _symbol.Border;
         // New cards start in category "2"; GetCategoryById must find it or the select button gets
         // no category.
         _symbol.CategoryId = "2"; // Default category id
@@ -99,7 +100,7 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         Microphone.End(_microphoneDeviceName);
 
         _shouldSaveSound = true;
-        // Only the sound name is set here; the recorded clip is not written by this panel.
+        // The recorded clip stays in AudioUtil and is written under this name on save.
         _symbol.Sound = _symbol.Id + "_sound";
 
         UpdateSoundButtons();
@@ -107,6 +108,7 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
 
     public void PlaySound()
     {
+        AudioUtil.Play();
         UpdateSoundButtons();
     }
 
@@ -127,14 +129,12 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         _app.AddSymbol(_symbol);
         _app.GetCategoryById(_symbol.CategoryId).AddSymbol(_symbol);
 
-        var folderPath = Application.persistentDataPath + "/custom";
-        if (!Directory.Exists(folderPath))
+        byte[] bytes = _texture.EncodeToPNG();
+        File.WriteAllBytes(DrawingService.GetCustomPicturePath(_symbol.Image1, true), bytes);
+        if (_shouldSaveSound)
         {
-            Directory.CreateDirectory(folderPath);
+            AudioUtil.SaveClip(UIAudioRecorder.GetCustomAudioPath(_symbol.Sound));
         }
-
-        byte[] bytes = _texture.EncodeToJPG();
-        File.WriteAllBytes(folderPath + "/" + _symbol.Border + ".jpg", bytes);
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
         _uiAdminManager.OpenAdminPanel();
