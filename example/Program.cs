@@ -80,16 +80,19 @@ public static class Program
     }
 
     /// <summary>
-    /// A few frames, and more while a script waits on a web request (at most ten seconds).
+    /// Frames until three have passed with no web request pending (at most ten seconds).
     /// </summary>
     static void RunFrames()
     {
         Stopwatch watch = Stopwatch.StartNew();
-        for (int i = 0; i < 3 || (EngineLoop.IsWaitingOnAsync && watch.ElapsedMilliseconds < 10000); i++)
+        int quiet = 0;
+        while (quiet < 3 && watch.ElapsedMilliseconds < 10000)
         {
             EngineLoop.Step();
+            quiet++;
             if (EngineLoop.IsWaitingOnAsync)
             {
+                quiet = 0;
                 System.Threading.Thread.Sleep(5);
             }
         }
