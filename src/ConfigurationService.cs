@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class ConfigurationService
 {
-    private static string _assetsUri = "https://assets.example/assets.zip";
+    private static string _assetsUri = System.Environment.GetEnvironmentVariable("ASSETS_URL") ?? "https://assets.example/assets.zip";
     /// <summary>
     /// Counts constructions.
     /// </summary>

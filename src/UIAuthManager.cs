@@ -30,6 +30,7 @@ public class UIAuthManager : MonoBehaviour
     {
         // Resolution waits for Start, so every Awake binding has already run.
         _uiManager = Injector.Resolve<UIManager>();
+        _uiPanelAdminLanguages = Injector.Resolve<UIPanelAdminLanguages>();
         _uiPanelAdminRegister = Injector.Resolve<UIPanelAdminRegister>();
         _uiPanelAdminLogin = Injector.Resolve<UIPanelAdminLogin>();
         _uiPanelAdminSync = Injector.Resolve<UIPanelAdminSync>();
@@ -79,6 +80,7 @@ public class UIAuthManager : MonoBehaviour
         CloseAllPanels();
         LanguagesPanel.SetActive(true);
         _state = AUTH_STATE.LANGUAGES;
+        _uiPanelAdminLanguages.Refresh();
     }
 
     public void OpenAuthRegisterPanel()

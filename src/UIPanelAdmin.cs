@@ -29,5 +29,10 @@ public class UIPanelAdmin : MonoBehaviour
 
     private void Refresh()
     {
+        bool loggedIn = _userService.IsUserLoggedIn();
+        UIButtonAdminOpenRegistration.gameObject.SetActive(!loggedIn);
+        UIButtonAdminOpenLogin.gameObject.SetActive(!loggedIn);
+        UIButtonAdminOpenSync.gameObject.SetActive(loggedIn);
+        UIButtonAdminLogout.gameObject.SetActive(loggedIn);
     }
 }
