@@ -12,11 +12,6 @@ public class BoardTests
     const string Cards = "PanelMain/Cards/Content/ButtonCard(Clone)";
     const string Strip = "PanelMain/Strip/Content/StripCard(Clone)";
 
-    static string[] Texts(string output)
-    {
-        return Regex.Matches(output, "text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
-    }
-
     [Fact]
     public void FirstStartLoadsTheDefaultsAndALaterOneLoadsConfigJson()
     {
@@ -26,8 +21,8 @@ public class BoardTests
         File.WriteAllText(config, File.ReadAllText(config).Replace("\"Name\":\"Jedlo\"", "\"Name\":\"Obed\""));
         string second = host.Run("show PanelMain/Categories");
 
-        Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY", "JA", "CHCEM", "VODA" }, Texts(first));
-        Assert.Equal(new[] { "JA", "OBED", "HRAČKY" }, Texts(second));
+        Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY", "JA", "CHCEM", "VODA" }, HostProcess.Texts(first));
+        Assert.Equal(new[] { "JA", "OBED", "HRAČKY" }, HostProcess.Texts(second));
     }
 
     [Fact]
@@ -36,7 +31,7 @@ public class BoardTests
         string output = new HostProcess().Run("click " + Categories + "#2", "show PanelMain/Categories", "show PanelMain/Cards");
 
         Assert.Contains("Audio: play kat_jedlo", output);
-        Assert.Equal(new[] { "JABLKO", "VODA" }, Texts(HostProcess.Last(output, "Cards")));
+        Assert.Equal(new[] { "JABLKO", "VODA" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
         string[] buttons = Regex.Matches(output, "ButtonCategory.* normal=(#\\w+)").Select(m => m.Groups[1].Value).ToArray();
         Assert.Equal(new[] { "#FFFFFFFF", "#949DA9FF", "#FFFFFFFF" }, buttons);
     }
@@ -47,7 +42,7 @@ public class BoardTests
         string output = new HostProcess().Run("click " + Cards, "click " + Cards, "show PanelMain/Strip/Content");
 
         Assert.Equal(2, Regex.Matches(output, "Audio: play sym_ja ").Count);
-        Assert.Equal(new[] { "JA", "JA" }, Texts(HostProcess.Last(output, "Content")));
+        Assert.Equal(new[] { "JA", "JA" }, HostProcess.Texts(HostProcess.Last(output, "Content")));
     }
 
     [Fact]
@@ -65,9 +60,9 @@ public class BoardTests
             "show PanelMain/Strip");
 
         string[] shows = Regex.Replace(output, "Popup(\n +Button.*\n +Text.*)+", "").Split("\nContent");
-        Assert.Equal(new[] { "VODA", "JA", "CHCEM", "A" }, Texts(shows[1]));
+        Assert.Equal(new[] { "VODA", "JA", "CHCEM", "A" }, HostProcess.Texts(shows[1]));
         Assert.Contains("ButtonAnd image=none color=#FF0000FF", shows[1]);
-        Assert.Equal(new[] { "VODA", "CHCEM", "A" }, Texts(shows[2]).Take(3));
+        Assert.Equal(new[] { "VODA", "CHCEM", "A" }, HostProcess.Texts(shows[2]).Take(3));
         Assert.DoesNotContain("StripCard", HostProcess.Last(output, "Strip"));
     }
 
@@ -79,10 +74,10 @@ public class BoardTests
         string second = host.Run("show PanelMain/ButtonMute", "click " + Categories + "#2", "click " + Cards);
         string third = host.Run("click PanelMain/ButtonMute", "show PanelMain/ButtonMute", "click " + Cards);
 
-        Assert.Equal(new[] { "Sound off" }, Texts(first));
-        Assert.Equal(new[] { "Sound off" }, Texts(second));
+        Assert.Equal(new[] { "Sound off" }, HostProcess.Texts(first));
+        Assert.Equal(new[] { "Sound off" }, HostProcess.Texts(second));
         Assert.DoesNotContain("Audio:", first + second);
-        Assert.Equal(new[] { "Sound on" }, Texts(third));
+        Assert.Equal(new[] { "Sound on" }, HostProcess.Texts(third));
         Assert.Contains("Audio: play sym_ja", third);
     }
 
@@ -102,7 +97,7 @@ public class BoardTests
         Assert.Equal(new[] { "PanelSequenceList" }, panels);
         Assert.Contains("DesktopTools", output);
         Assert.DoesNotContain("AdminButtons", output);
-        Assert.Equal(new[] { "JA", "CHCEM", "VODA" }, Texts(HostProcess.Last(output, "Cards")));
+        Assert.Equal(new[] { "JA", "CHCEM", "VODA" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
         Assert.Contains("AdminButtons", admin);
         Assert.DoesNotContain("ButtonRecord", admin);
     }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 /// <summary>
@@ -58,5 +60,29 @@ public class HostProcess
         output = "\n" + output;
         int start = output.LastIndexOf("\n" + name);
         return start < 0 ? "" : output.Substring(start + 1);
+    }
+
+    /// <summary>
+    /// The texts of the Text lines in a shown tree, in order.
+    /// </summary>
+    public static string[] Texts(string output)
+    {
+        return Regex.Matches(output, "text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+    }
+
+    /// <summary>
+    /// Lets the microphone stand-in hear 0.25 s of silence, then 0.5 s of sound.
+    /// </summary>
+    public HostProcess WithMicrophone()
+    {
+        string path = Path.Combine(DataDir, "mic.wav");
+        using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+        {
+            w.Write("RIFF"u8); w.Write(36 + 24000); w.Write("WAVEfmt "u8); w.Write(16); w.Write((short)1); w.Write((short)1);
+            w.Write(16000); w.Write(32000); w.Write((short)2); w.Write((short)16); w.Write("data"u8); w.Write(24000);
+            for (int i = 0; i < 12000; i++) w.Write((short)(i < 4000 ? 0 : i % 2 == 0 ? 8000 : -8000));
+        }
+        Environment["STUB_MICROPHONE_WAV"] = path;
+        return this;
     }
 }

@@ -13,32 +13,12 @@ public class ManagementTests
     const string Board = "PanelMain/Categories/Content/ButtonCategory(Clone)";
     const string Photo = "Resources/Symbols/auto.png";
 
-    static string[] Texts(string output)
-    {
-        return Regex.Matches(output, "text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
-    }
-
     /// <summary>
-    /// An admin host whose camera sees a card picture and whose microphone hears a second of tone.
+    /// An admin host whose camera sees a card picture and whose microphone hears a sound.
     /// </summary>
     static HostProcess Host()
     {
-        HostProcess host = new HostProcess { Arguments = "--admin" };
-        string tone = Path.Combine(host.DataDir, "..", Path.GetFileName(host.DataDir) + ".wav");
-        using (BinaryWriter w = new BinaryWriter(File.Create(tone)))
-        {
-            w.Write("RIFF"u8);
-            w.Write(36 + 16000);
-            w.Write("WAVEfmt "u8);
-            w.Write(new byte[] { 16, 0, 0, 0, 1, 0, 1, 0, 0x40, 0x1F, 0, 0, 0x80, 0x3E, 0, 0, 2, 0, 16, 0 });
-            w.Write("data"u8);
-            w.Write(16000);
-            for (int i = 0; i < 8000; i++)
-            {
-                w.Write((short)(8000 * Math.Sin(i / 5.0)));
-            }
-        }
-        host.Environment["STUB_MICROPHONE_WAV"] = tone;
+        HostProcess host = new HostProcess { Arguments = "--admin" }.WithMicrophone();
         host.Environment["STUB_CAMERA_IMAGE"] = Path.Combine(AppContext.BaseDirectory, Photo);
         return host;
     }
@@ -74,11 +54,11 @@ public class ManagementTests
             "click PanelCategoryEdit/ButtonSave", "click PanelCategoryEdit/ButtonBack", "show PanelMain/Categories", "click " + Board,
         }).ToArray());
 
-        Assert.Equal(new[] { "JA", "HRAČKY" }, Texts(output.Substring(0, output.LastIndexOf("\nCategories"))));
+        Assert.Equal(new[] { "JA", "HRAČKY" }, HostProcess.Texts(output.Substring(0, output.LastIndexOf("\nCategories"))));
         string board = HostProcess.Last(output, "Categories");
-        Assert.Equal(new[] { "ZVIERATÁ", "JEDLO" }, Texts(board));
+        Assert.Equal(new[] { "ZVIERATÁ", "JEDLO" }, HostProcess.Texts(board));
         Assert.Contains("Image image=none color=#3F8ECAFF\n        Layer1 image=none color=#FFFFFFFF\n        Layer2 image= color=#000000FF", board.Replace("\r", ""));
-        Assert.Contains("Audio: play  (1.00s)", board);
+        Assert.Contains("Audio: play  (0.50s)", board);
         Assert.Contains("\"Name\":\"Zvieratá\",\"Color1\":\"#000000\",\"Color2\":\"#3F8ECA\",\"Sound_SK\":\"1\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
     }
 
@@ -100,10 +80,10 @@ public class ManagementTests
         }).ToArray());
 
         Assert.Contains("Layer2 image=none", output.Substring(0, output.IndexOf("\nCategories")));
-        Assert.Contains("Audio: play  (1.00s)", output);
+        Assert.Contains("Audio: play  (0.50s)", output);
         foreach (string list in Regex.Split(output, "\n(?=Categories)").Skip(1))
         {
-            Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY", "ZVIERATÁ" }, Texts(list).Where(t => t != "✓").Take(4));
+            Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY", "ZVIERATÁ" }, HostProcess.Texts(list).Where(t => t != "✓").Take(4));
         }
         byte[] picture = File.ReadAllBytes(Path.Combine(host.DataDir, "custom", "Picture", "c4.png"));
         Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, Photo))[16..24], picture[16..24]);
@@ -128,9 +108,9 @@ public class ManagementTests
             "click PanelMain/Cards/Content/ButtonCard(Clone)#3",
         }).ToArray());
 
-        Assert.Empty(Texts(output.Substring(0, output.IndexOf("Audio: play kat_hracky"))));
-        Assert.Equal(new[] { "LOPTA", "AUTO", "MORE" }, Texts(HostProcess.Last(output, "Cards")));
-        Assert.Contains("Audio: play  (1.00s)", HostProcess.Last(output, "Cards"));
+        Assert.Empty(HostProcess.Texts(output.Substring(0, output.IndexOf("Audio: play kat_hracky"))));
+        Assert.Equal(new[] { "LOPTA", "AUTO", "MORE" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
+        Assert.Contains("Audio: play  (0.50s)", HostProcess.Last(output, "Cards"));
         string config = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
         Assert.Contains("\"SymbolsMap\":[\"1\"]", config);
         Assert.Contains("\"SymbolsMap\":[\"3\",\"4\"]", config);
@@ -160,9 +140,9 @@ public class ManagementTests
         }).ToArray());
 
         string hracky = output.Substring(output.IndexOf("\nCards"));
-        Assert.Equal(new[] { "LOPTA", "AUTO", "PES" }, Texts(hracky.Substring(0, hracky.IndexOf("Audio: play kat_jedlo"))));
-        Assert.Contains("Audio: play  (1.00s)", hracky);
-        Assert.Equal(new[] { "JABLKO", "VODA", "MAČKA" }, Texts(HostProcess.Last(output, "Cards")));
+        Assert.Equal(new[] { "LOPTA", "AUTO", "PES" }, HostProcess.Texts(hracky.Substring(0, hracky.IndexOf("Audio: play kat_jedlo"))));
+        Assert.Contains("Audio: play  (0.50s)", hracky);
+        Assert.Equal(new[] { "JABLKO", "VODA", "MAČKA" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
         Assert.Equal(2, Regex.Matches(output, "image1 image= color=#000000FF").Count);
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Picture", "s7.png")));
     }
@@ -175,7 +155,7 @@ public class ManagementTests
             Manage, "click PanelManageCardMenu/ButtonSelectCards", Card, "click PanelSelectCards/ButtonBack", "show PanelMain/Cards",
             Manage, "click PanelManageCardMenu/ButtonSelectCards", Card, "click PanelSelectCards/ButtonBack", "show PanelMain/Cards");
 
-        Assert.Equal(new[] { "JA", "VODA", "JA", "CHCEM", "VODA" }, Texts(output));
+        Assert.Equal(new[] { "JA", "VODA", "JA", "CHCEM", "VODA" }, HostProcess.Texts(output));
     }
 
     [Fact]
@@ -189,7 +169,7 @@ public class ManagementTests
             "click PanelPrintManage/ButtonShowSelected", "show PanelPrintShowSelected/Content",
             "click PanelPrintShowSelected/ButtonExport", "wait 1");
 
-        Assert.Equal(new[] { "JA", "AUTO" }, Texts(output));
+        Assert.Equal(new[] { "JA", "AUTO" }, HostProcess.Texts(output));
         string pdf = File.ReadAllText(Directory.GetFiles(host.DataDir, "*.pdf").Single());
         Assert.StartsWith("%PDF", pdf);
         Assert.Contains("/Type/Pages/Count 1", pdf);

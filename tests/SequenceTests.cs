@@ -10,23 +10,6 @@ public class SequenceTests
     const string Row = "PanelSequenceList/List/Content/SequenceRow(Clone)#";
     const string Task = "PanelTaskList/List/Content/TaskRow(Clone)#1/";
 
-    /// <summary>
-    /// A host whose microphone records 0.25 s of silence, then 0.5 s of sound.
-    /// </summary>
-    static HostProcess WithMicrophone()
-    {
-        HostProcess host = new HostProcess();
-        string path = Path.Combine(host.DataDir, "mic.wav");
-        using (BinaryWriter w = new BinaryWriter(File.Create(path)))
-        {
-            w.Write("RIFF"u8); w.Write(36 + 24000); w.Write("WAVEfmt "u8); w.Write(16); w.Write((short)1); w.Write((short)1);
-            w.Write(16000); w.Write(32000); w.Write((short)2); w.Write((short)16); w.Write("data"u8); w.Write(24000);
-            for (int i = 0; i < 12000; i++) w.Write((short)(i < 4000 ? 0 : i % 2 == 0 ? 8000 : -8000));
-        }
-        host.Environment["STUB_MICROPHONE_WAV"] = path;
-        return host;
-    }
-
     static string[] Record(string buttons) => new[] { "click " + buttons + "ButtonRecord", "wait 1", "click " + buttons + "ButtonRecord" };
 
     /// <summary>
@@ -38,7 +21,7 @@ public class SequenceTests
     [Fact]
     public void TheRecordedClipIsTrimmedAndPlayedAndWithoutOneTheButtonIsFaded()
     {
-        string output = WithMicrophone().Run(new[] { "show " + Strip + "ButtonPlaySequence" }
+        string output = new HostProcess().WithMicrophone().Run(new[] { "show " + Strip + "ButtonPlaySequence" }
             .Concat(Record(Strip)).Concat(new[] { "show " + Strip + "ButtonPlaySequence", "click " + Strip + "ButtonPlaySequence" }).ToArray());
 
         Assert.StartsWith("ButtonPlaySequence image=none color=#FFFFFFFF button=off", output);
@@ -50,7 +33,7 @@ public class SequenceTests
     [Fact]
     public void SavedSequencesAreListedPlayedEditedDeletedAndSurviveARestart()
     {
-        HostProcess host = WithMicrophone();
+        HostProcess host = new HostProcess().WithMicrophone();
         string first = host.Run(new[] { Card + "1" }.Concat(Record(Strip)).Concat(new[] { "click " + Strip + "ButtonSaveSequence",
             Card + "1", Card + "2", Card + "3", "click PanelMain/Strip/Content/StripCard(Clone)#1/ButtonAnd",
             "click PanelMain/Strip/Content/StripCard(Clone)#3", "click PanelMain/Strip/Content/StripCard(Clone)#3/Popup/ButtonLeft",
@@ -71,7 +54,7 @@ public class SequenceTests
     [Fact]
     public void TasksAreBuiltTickedInOrderEditedDeletedAndKeepTheirTicks()
     {
-        HostProcess host = WithMicrophone();
+        HostProcess host = new HostProcess().WithMicrophone();
         host.Arguments = "--admin";
         string first = host.Run(new[] { "click PanelMain/Menu/AdminButtons/ButtonNewTask",
             "click PanelNewTask/Categories/Content/ButtonCategory(Clone)#2", "click PanelNewTask/Cards/Content/ButtonCard(Clone)#1",
