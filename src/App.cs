@@ -237,26 +237,12 @@ public class App : MonoBehaviour
 
     public int GetSequenceMaxId()
     {
-        int max = 0;
-        foreach (SequenceModel sequenceModel in Sequences)
-        {
-            if (sequenceModel.id > max)
-            {
-                max = sequenceModel.id;
-            }
-        }
-        return max;
+        return _maxId(Sequences);
     }
 
     public void UpdateSequence(int sequenceId, string sequenceCSV, string sound)
     {
-        SequenceModel sequenceModel = GetSequenceById(sequenceId);
-        if (sequenceModel != null)
-        {
-            sequenceModel.sequence = sequenceCSV;
-            sequenceModel.Sound = sound;
-            SaveConfig();
-        }
+        _update(GetSequenceById(sequenceId), sequenceCSV, sound);
     }
 
     public void DeleteSequence(int sequenceId)
@@ -280,31 +266,43 @@ public class App : MonoBehaviour
 
     public int GetTaskMaxId()
     {
-        int max = 0;
-        foreach (TaskModel taskModel in Tasks)
-        {
-            if (taskModel.id > max)
-            {
-                max = taskModel.id;
-            }
-        }
-        return max;
+        return _maxId(Tasks);
     }
 
     public void UpdateTask(int taskId, string sequenceCSV, string sound)
     {
-        TaskModel taskModel = GetTaskById(taskId);
-        if (taskModel != null)
-        {
-            taskModel.sequence = sequenceCSV;
-            taskModel.Sound = sound;
-            SaveConfig();
-        }
+        _update(GetTaskById(taskId), sequenceCSV, sound);
     }
 
     public void DeleteTask(int taskId)
     {
         Tasks.RemoveAll(t => t.id == taskId);
         SaveConfig();
+    }
+
+    private int _maxId(IEnumerable<SequenceModel> sequenceModels)
+    {
+        int max = 0;
+        foreach (SequenceModel sequenceModel in sequenceModels)
+        {
+            if (sequenceModel.id > max)
+            {
+                max = sequenceModel.id;
+            }
+        }
+        return max;
+    }
+
+    /// <summary>
+    /// An unknown sequence or task changes nothing.
+    /// </summary>
+    private void _update(SequenceModel sequenceModel, string sequenceCSV, string sound)
+    {
+        if (sequenceModel != null)
+        {
+            sequenceModel.sequence = sequenceCSV;
+            sequenceModel.Sound = sound;
+            SaveConfig();
+        }
     }
 }
