@@ -56,7 +56,57 @@ namespace UnityEngine
             property.Readable = true;
             property.Writable = true;
             property.ValueProvider = new EmptyForNull(property.ValueProvider, (FieldInfo)member);
+            Type type = ((FieldInfo)member).FieldType;
+            Type item = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;
+            if (item != null && item.IsClass && !item.IsSealed)
+            {
+                property.ItemConverter = new AsDeclared(item);
+            }
+            else if (item == null && type.IsClass && !type.IsSealed)
+            {
+                property.Converter = new AsDeclared(type);
+            }
             return property;
+        }
+
+        /// <summary>
+        /// Writes a value with the fields of the field's declared type, not of its runtime type:
+        /// Unity keeps no subclass data.
+        /// </summary>
+        private sealed class AsDeclared : JsonConverter
+        {
+            private readonly Type _type;
+
+            public AsDeclared(Type type)
+            {
+                _type = type;
+            }
+
+            public override bool CanRead
+            {
+                get { return false; }
+            }
+
+            public override bool CanConvert(Type objectType)
+            {
+                return true;
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                throw new NotSupportedException();
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                writer.WriteStartObject();
+                foreach (JsonProperty property in ((JsonObjectContract)serializer.ContractResolver.ResolveContract(_type)).Properties)
+                {
+                    writer.WritePropertyName(property.PropertyName);
+                    serializer.Serialize(writer, property.ValueProvider.GetValue(value));
+                }
+                writer.WriteEndObject();
+            }
         }
 
         private static bool IsSerializable(Type t, bool collectionAllowed)
