@@ -15,7 +15,6 @@ public class HostProcess
     public readonly string DataDir = Directory.CreateTempSubdirectory("cards-").FullName;
     public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
     public string Arguments = "";
-    public string Errors = "";
 
     public string Run(params string[] commands)
     {
@@ -47,7 +46,7 @@ public class HostProcess
                 process.Kill(true);
                 throw new TimeoutException("The host did not end: " + output.Result);
             }
-            Errors = errors.Result;
+            errors.Wait();
             return output.Result;
         }
     }
