@@ -63,13 +63,15 @@ public class UIPanelAdminRegister : MonoBehaviour
     }
 
     /// <summary>
-    /// A successful registration goes straight to the admin panel without a separate login.
+    /// A successful registration ends where a successful login does, without a separate login.
     /// </summary>
     private void OnRegister()
     {
         UIButtonAdminRegister.StopSpinning();
 
-        Injector.Resolve<UIAdminManager>().OpenAdminPanel();
+        Injector.Resolve<UIAuthManager>().OpenAuthPanel();
+        UIState.SetAdmin(true);
+        Injector.Resolve<UIAuthManager>().Back();
     }
 
     private void OnError(string error)
