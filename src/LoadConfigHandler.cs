@@ -14,6 +14,8 @@ public class LoadConfigHandler : ServerApiHandler<LoadConfigRequestDTO, LoadConf
             ConfigurationService config = Injector.Resolve<ConfigurationService>();
             config.LoadUserConfigurationOffline(dto.config);
             config.SaveUserConfigurationToFile();
+            AudioUtil.ResetAudioSettings();
+            Injector.Resolve<UIGlobal>().RefreshAllOffline();
             OnComplete?.Invoke();
             return;
         }

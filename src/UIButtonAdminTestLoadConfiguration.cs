@@ -12,5 +12,7 @@ public class UIButtonAdminTestLoadConfiguration : MonoBehaviour
     public void OnClick()
     {
         Injector.Resolve<ConfigurationService>().LoadConfiguration();
+        AudioUtil.ResetAudioSettings();
+        Injector.Resolve<UIGlobal>().RefreshAllOffline();
     }
 }
