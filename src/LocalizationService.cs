@@ -119,5 +119,6 @@ public class LocalizationService
 
 		// Renamed categories and symbols are persisted immediately.
 		Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+		Injector.Resolve<UIGlobal>().RefreshAllOffline();
 	}
 }
