@@ -28,6 +28,10 @@ public class App : MonoBehaviour
 
         // Names are translated while the configuration loads, so the locale comes first.
         Injector.Resolve<LocalizationService>().LoadLocale();
+        if (System.IO.File.Exists(Application.persistentDataPath + "/assets/Configs/Locale.json"))
+        {
+            Injector.Resolve<LocalizationService>().LoadDownloadedAssetsLocale();
+        }
         Injector.Resolve<ConfigurationService>().LoadConfiguration();
     }
 
