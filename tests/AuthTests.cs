@@ -92,6 +92,7 @@ public class AuthTests
     /// Shows the main board again, which redraws it.
     /// </summary>
     static readonly string[] Board = { $"click {Default}ButtonBack", "click PanelMain/Menu/ButtonSequences", "click PanelSequenceList/ButtonBack" };
+    const string Food = "show PanelMain/Categories/Content/ButtonCategory(Clone)#2/Text", AdminBack = "click Admin/ButtonBackAdmin";
 
     [Fact]
     public void RegisterChecksTheFormThenCreatesTheAccountWithTheConfiguration()
@@ -101,12 +102,16 @@ public class AuthTests
         string output = host.Run(Commands(Languages("EN"), $"click {Default}ButtonRegister",
             Form(Register, "bad", "longpassword", "longpassword"), Form(Register, "a@b.sk", "short", "short"),
             Form(Register, "a@b.sk", "longpassword", "different"), Form(Register, "a@b.sk", "longpassword", "longpassword"),
-            Form(Register, "a@b.sk", "longpassword", "longpassword")));
-        Assert.Equal(new[] { "Invalid email", "The password must have at least 8 characters", "The passwords do not match", "", "The user already exists" }, Errors(output));
+            "show Auth", "show PanelMain/Menu/AdminButtons"));
+        Assert.Equal(new[] { "Invalid email", "The password must have at least 8 characters", "The passwords do not match" }, Errors(output));
+        Assert.Contains("Auth\n  DefaultPanel", output);
+        Assert.Contains("\nAdminButtons", output);
         Assert.Contains("\"IsLoggedIn\": 1", File.ReadAllText(Path.Combine(host.DataDir, "PlayerPrefs.json")));
 
         HostProcess other = server.Host();
-        other.Run(Commands(Open, $"click {Default}ButtonLogin", Form(Login, "a@b.sk", "longpassword"), Open, $"click {Default}ButtonSync", $"click {Sync}ButtonLoad", "wait 0.1"));
+        output = other.Run(Commands(Open, $"click {Default}ButtonRegister", Form(Register, "a@b.sk", "longpassword", "longpassword"), $"click {Register}ButtonBack",
+            $"click {Default}ButtonLogin", Form(Login, "a@b.sk", "longpassword"), Open, $"click {Default}ButtonSync", $"click {Sync}ButtonLoad", "wait 0.1"));
+        Assert.Equal(new[] { "Používateľ už existuje" }, Errors(output));
         Assert.Contains("\"Language\":1", File.ReadAllText(Path.Combine(other.DataDir, "config.json")));
         Assert.Equal(2, Regex.Matches(server.Stop(), "POST register").Count);
     }
@@ -117,12 +122,12 @@ public class AuthTests
         using ServerProcess server = new ServerProcess();
         HostProcess host = server.Host();
         string output = host.Run(Commands(Open, $"click {Default}ButtonRegister", Form(Register, "a@b.sk", "longpassword", "longpassword"),
-            $"click {Register}ButtonBack", $"click {Default}ButtonLogout", "show PanelMain/Menu/AdminButtons", $"click {Default}ButtonLogin",
+            $"click {Default}ButtonLogout", "show PanelMain/Menu/AdminButtons", $"click {Default}ButtonLogin",
             Form(Login, "bad", "longpassword"), Form(Login, "a@b.sk", "short"), Form(Login, "x@b.sk", "longpassword"),
             Form(Login, "a@b.sk", "wrongpassword"), Form(Login, "a@b.sk", "longpassword"), "show PanelMain/Menu/AdminButtons",
             Open, $"show {Default}ButtonSync", $"click {Default}ButtonLogout", "show PanelMain/Menu/AdminButtons", $"show {Default}ButtonLogin"));
         string wrong = "Nesprávny email alebo heslo";
-        Assert.Equal(new[] { "", "Nesprávny email", "Heslo musí mať aspoň 8 znakov", wrong, wrong }, Errors(output));
+        Assert.Equal(new[] { "Nesprávny email", "Heslo musí mať aspoň 8 znakov", wrong, wrong }, Errors(output));
         Assert.Single(Regex.Matches(output, "\nAdminButtons"));
         Assert.True(output.IndexOf("\nAdminButtons") > output.IndexOf("trigger CloseAuth"));
         Assert.Contains("ButtonSync", output);
@@ -140,11 +145,17 @@ public class AuthTests
         {
             host = server.Host();
             output = host.Run(Commands(Open, $"click {Default}ButtonRegister", Form(Register, "a@b.sk", "longpassword", "longpassword"),
-                $"click {Register}ButtonBack", $"click {Default}ButtonSync", $"click {Sync}ButtonSave", "wait 0.1", $"show {Sync}Success",
-                $"click {Sync}ButtonBack", Languages("EN"), $"click {Default}ButtonSync", $"click {Sync}ButtonLoad", "wait 0.1", $"show {Sync}Success"));
+                $"click {Default}ButtonSync", $"click {Sync}ButtonSave", "wait 0.1", $"show {Sync}Success", "click PanelMain/ButtonMute",
+                $"click {Sync}ButtonBack", Languages("EN"), Board, Food, "click PanelMain/Menu/AdminButtons/ButtonAdmin",
+                "click Admin/DefaultPanel/ButtonCategories", "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2", "click Admin/CategoryPanel/ButtonEditCategory",
+                "type Admin/EditCategoryPanel/InputName Ovocie", AdminBack, AdminBack, AdminBack, "click Admin/DefaultPanel/ButtonLoadConfiguration", AdminBack, Board, Food,
+                Open, $"click {Default}ButtonSync", $"click {Sync}ButtonLoad", "wait 0.1", $"show {Sync}Success", $"click {Sync}ButtonBack", Board, Food,
+                "click PanelMain/Categories/Content/ButtonCategory(Clone)#2"));
         }
         Assert.Contains("Success text=\"Nastavenia boli uložené\"", output);
         Assert.Contains("Success text=\"Nastavenia boli nahraté\"", output);
+        Assert.Equal(new[] { "FOOD", "OVOCIE", "JEDLO" }, Regex.Matches(output, "\nText text=\"(\\w+)\"").Select(match => match.Groups[1].Value));
+        Assert.Contains("Audio: play kat_jedlo", output);
         string config = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
         Assert.Contains("\"Language\":0", config);
         Assert.Contains("\"Name\":\"Jedlo\"", config);
@@ -165,8 +176,9 @@ public class AuthTests
         host.Run();
         string path = Path.Combine(host.DataDir, "config.json");
         File.WriteAllText(path, File.ReadAllText(path).Replace("\"Name\":\"Ja\"", "\"Name\":\"Moje\""));
-        string output = host.Run(Commands(Languages("EN"), Board, "show PanelMain/Categories", Languages("SK")));
+        string output = host.Run(Commands(Languages("EN"), Board, "show PanelMain/Categories", Languages("SK"), Board, "show PanelMain/Categories"));
         Assert.Contains("Text text=\"Slovak\"", HostProcess.Last(output, "Content"));
+        Assert.Contains("Text text=\"JEDLO\"", HostProcess.Last(output, "Categories"));
         Assert.Contains("Text text=\"MOJE\"", output);
         Assert.Contains("Text text=\"FOOD\"", output);
         string config = File.ReadAllText(path);
@@ -200,5 +212,6 @@ public class AuthTests
         string before = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
         host.Run(Open, $"click {Default}ButtonReset", "wait 1");
         Assert.Equal(before, File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
+        Assert.Contains("Text text=\"ANIMALS\"", host.Run(Commands(Languages("EN"), Board, "show PanelMain/Categories")));
     }
 }
