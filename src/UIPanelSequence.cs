@@ -176,9 +176,9 @@ public class UIPanelSequence: UIPanelCard
             sep = ",";
         }
         
-        var audio = "";
-        // The first write uses an empty sound name because a new row has no id yet to name the
-        // audio file.
+        var audio = _sm != null ? _sm.Sound : "";
+        // The first write keeps the loaded sound; a new row has an empty sound name because it has
+        // no id yet to name the audio file.
         if (_currentSequenceId >= 0)
         {
             if (type == "task")

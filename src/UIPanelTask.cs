@@ -199,9 +199,9 @@ public class UIPanelTask: UIPanelCard
             sep = ",";
         }
         
-        var audio = "";
-        // The first write uses an empty sound name because a new task has no id yet; the audio
-        // pass below fills it in.
+        var audio = _tm != null ? _tm.Sound : "";
+        // The first write keeps the loaded sound; a new task has an empty one because it has no id
+        // yet, and the audio pass below fills it in.
         if (_currentSequenceId >= 0)
         {
             TaskModel.UpdateTask(ids.ToString(), audio, _currentSequenceId);     
