@@ -270,7 +270,10 @@ public class UIPanelSequence: UIPanelCard
         _audioClip = audioClip;
         if (_audioClip != null)
         {
-            Initialize(_currentSequenceId);
+            foreach (var button in ButtonLine.GetComponentsInChildren<UIButtonSequence>())
+            {
+                button.Initialize(_sm, _audioClip);
+            }
         }
     }
 }

@@ -264,7 +264,10 @@ public class UIPanelTask: UIPanelCard
         _audioClip = audioClip;
         if (_audioClip != null)
         {
-            Initialize(_currentSequenceId);
+            foreach (var button in ButtonLine.GetComponentsInChildren<UIButtonSequence>())
+            {
+                button.Initialize(_tm, _audioClip);
+            }
         }
     }
 }
