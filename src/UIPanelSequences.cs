@@ -96,13 +96,14 @@ public class UIPanelSequences : MonoBehaviour, IRefreshable
     }
 
     /// <summary>
-    /// Loads the sequence into the editor panel before switching to the edit screen.
+    /// Switches to the edit screen before loading the sequence into the editor panel, whose
+    /// lookups find nothing while it is hidden.
     /// </summary>
     public void EditSequence(int sequenceId)
     {
+        Injector.Resolve<UIState>().ShowPanelEditMain();
         var symbolsCanvas = PanelSequenceInit.GetComponent<UIPanelSequence>();
         symbolsCanvas.Initialize(sequenceId);
-        Injector.Resolve<UIState>().ShowPanelEditMain();
     }
 
     public virtual void SetNeedRefresh()

@@ -45,9 +45,9 @@ public class UIPanelTaskSequences : UIPanelSequences
 
     public void EditSequence(int sequenceId)
     {
+        Injector.Resolve<UIState>().ShowPanelEditTask();
         var symbolsCanvas = PanelSequenceInit.GetComponent<UIPanelTask>();
         symbolsCanvas.Initialize(sequenceId);
-        Injector.Resolve<UIState>().ShowPanelEditTask();
     }
     
     /// <summary>
