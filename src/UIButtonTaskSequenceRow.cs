@@ -23,7 +23,7 @@ public class UIButtonTaskSequenceRow : UIButtonSequenceRow
 	public void EditSequence()
 	{
 		UIPanelTaskSequenceRow uiPanelTaskSequenceRow = SequenceRow.GetComponent<UIPanelTaskSequenceRow>();
-		UIPanelTaskSequences uiPanelTaskSequences = Injector.Resolve<UIPanelTaskSequences>();
+		UIPanelTaskSequences uiPanelTaskSequences = GetComponentInParent<UIPanelTaskSequences>();
 		uiPanelTaskSequences.EditSequence(uiPanelTaskSequenceRow.GetId());
 	}
 

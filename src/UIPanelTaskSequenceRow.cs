@@ -9,7 +9,7 @@ public class UIPanelTaskSequenceRow : UIPanelSequenceRow
 {
     public void Initialize(TaskModel taskModel)
     {
-        var uiPanelSequences = Injector.Resolve<UIPanelTaskSequences>();
+        var uiPanelSequences = GetComponentInParent<UIPanelTaskSequences>();
         _app = Injector.Resolve<App>();
         _sequenceId = taskModel.id;
         _uiPanelSequences = uiPanelSequences;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Task list; it registers under its own type, so task rows resolve this panel rather than the
-/// sequence list.
+/// Task list; it registers under its own type, not as the sequence list, and its rows work with
+/// the list they sit in.
 /// </summary>
 public class UIPanelTaskSequences : UIPanelSequences
 {
