@@ -52,6 +52,6 @@ public class UIButtonSequenceRow: MonoBehaviour
 	{
 		// The clip path is built from the sound name plus ".wav" under the persistent data folder,
 		// so it needs a non-null model.
-		AudioUtil.PlayCustomAudioClip(Path.Combine(Application.persistentDataPath, "custom", "Audio", "Sequence", _sm.Sound + ".wav"));
+		AudioUtil.PlayCustomAudioClip(Path.Combine(Application.persistentDataPath, "custom", "Audio", _sm is TaskModel ? "Task" : "Sequence", _sm.Sound + ".wav"));
 	}
 }
