@@ -68,6 +68,8 @@ public class SequenceModel
         foreach (string item in splits)
         {
             string[] itemSplits = item.Split('|');
+            if (app.GetSymbolById(itemSplits[0]) == null)
+                continue;
             SequenceSymbol symbol = new SequenceSymbol(app.GetSymbolById(itemSplits[0]));
             foreach (string str in itemSplits)
             {
@@ -76,6 +78,7 @@ public class SequenceModel
             }
             arraySymbols[index++] = symbol;
         }
+        System.Array.Resize(ref arraySymbols, index);
         return arraySymbols;
     }
 

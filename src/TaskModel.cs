@@ -52,7 +52,7 @@ public class TaskModel : SequenceModel
     public void StoreChecked(TaskSymbol symbol, int index)
     {
         sequence = GetSequence(id).sequence;
-        string[] splits = sequence.Split(',');
+        string[] splits = System.Array.FindAll(sequence.Split(','), s => _getApp().GetSymbolById(s.Split('|')[0]) != null);
         StringBuilder sb = new StringBuilder();
 
         string commaDelimiter = "";
@@ -98,6 +98,8 @@ public class TaskModel : SequenceModel
         foreach (string item in splits)
         {
             string[] itemSplits = item.Split('|');
+            if (app.GetSymbolById(itemSplits[0]) == null)
+                continue;
             TaskSymbol symbol = new TaskSymbol(app.GetSymbolById(itemSplits[0]));
             foreach (string str in itemSplits)
             {
@@ -107,6 +109,7 @@ public class TaskModel : SequenceModel
             }
             arraySymbols[index++] = symbol;
         }
+        System.Array.Resize(ref arraySymbols, index);
         return arraySymbols;
     }
 
