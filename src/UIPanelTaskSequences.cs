@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Task list; it registers under its own type, so task rows resolve this panel rather than the
-/// sequence list.
+/// Task list; it registers under its own type, not as the sequence list, and its rows work with
+/// the list they sit in.
 /// </summary>
 public class UIPanelTaskSequences : UIPanelSequences
 {
@@ -45,9 +45,9 @@ public class UIPanelTaskSequences : UIPanelSequences
 
     public void EditSequence(int sequenceId)
     {
+        Injector.Resolve<UIState>().ShowPanelEditTask();
         var symbolsCanvas = PanelSequenceInit.GetComponent<UIPanelTask>();
         symbolsCanvas.Initialize(sequenceId);
-        Injector.Resolve<UIState>().ShowPanelEditTask();
     }
     
     /// <summary>
