@@ -71,11 +71,12 @@ public class DrawingService
         }
 
         List<string> colors = drawing.GetColors();
+        colors.Reverse();
 
         for (int i = 0; i < layers.Count; i++)
         {
             string layerName = layers[i];
-            // Colors are not reversed, so colors[0] goes with Image2 and colors[1] with Image1.
+            // Colors are reversed with the layers, so each layer is drawn in its own colour.
             string hexColor = colors[i];
 
             if (layerName == null)

@@ -54,11 +54,12 @@ public class AdminTests
         HostProcess host = Admin();
         string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
             "click Admin/CategoryPanel/ButtonEditCategory", "type Admin/EditCategoryPanel/InputName Ovocie",
-            "click Admin/EditCategoryPanel/Colors1/ButtonColorVariant(Clone)#4", "show Admin/EditCategoryPanel/Image",
+            "click Admin/EditCategoryPanel/Colors1/ButtonColorVariant(Clone)#4",
+            "click Admin/EditCategoryPanel/Colors2/ButtonColorVariant(Clone)#5", "show Admin/EditCategoryPanel/Image",
             Back, "show Admin/CategoryPanel/Text", "click Admin/CategoryPanel/ButtonRemoveCategory", Categories,
             "show Admin/CategoriesPanel");
 
-        Assert.Contains("Image\n  ramcek image=ramcek color=#6BE344FF", output);
+        Assert.Contains("Image\n  ramcek image=ramcek color=#00FFFFFF\n  jablko image=jablko color=#6BE344FF", output);
         Assert.Contains("Text text=\"Ovocie\"", output);
         Assert.Contains("\"Name\":\"Ovocie\",\"Color1\":\"#6BE344\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
         string list = HostProcess.Last(output, "CategoriesPanel");
