@@ -82,6 +82,7 @@ public class UIPanelAdminCategory : MonoBehaviour
     public void RemoveCategory()
     {
         _app.RemoveCategory(_category);
+        Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
         _uiAdminManager.OpenAdminPanel();
     }
 

@@ -61,7 +61,7 @@ public class AdminTests
 
         Assert.Contains("Image\n  ramcek image=ramcek color=#00FFFFFF\n  jablko image=jablko color=#6BE344FF", output);
         Assert.Contains("Text text=\"Ovocie\"", output);
-        Assert.Contains("\"Name\":\"Ovocie\",\"Color1\":\"#6BE344\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
+        Assert.DoesNotContain("Ovocie", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
         string list = HostProcess.Last(output, "CategoriesPanel");
         Assert.Contains("HRAČKY", list);
         Assert.DoesNotContain("OVOCIE", list);
@@ -138,12 +138,12 @@ public class AdminTests
         HostProcess host = Admin();
         string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
             "click Admin/CategoryPanel/ButtonRemoveCategory", "click Admin/DefaultPanel/ButtonLoadConfiguration", Categories,
-            "show Admin/CategoriesPanel", "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#3",
+            "show Admin/CategoriesPanel", "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
             "click Admin/CategoryPanel/ButtonRemoveCategory", "click Admin/DefaultPanel/ButtonSaveConfiguration");
 
-        Assert.Contains("Text text=\"JEDLO\"", output);
+        Assert.DoesNotContain("JEDLO", HostProcess.Last(output, "CategoriesPanel"));
         string saved = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
-        Assert.Contains("\"Name\":\"Jedlo\"", saved);
+        Assert.DoesNotContain("\"Name\":\"Jedlo\"", saved);
         Assert.DoesNotContain("\"Name\":\"Hračky\"", saved);
     }
 }
