@@ -91,4 +91,9 @@ public class UIPanelAdminCategory : MonoBehaviour
         // Rebuilds the whole view from the stored category; needs an earlier OpenCategory call.
         OpenCategory(_category);
     }
+
+    public Category GetCategory()
+    {
+        return _category;
+    }
 }

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public class UIPanelAdminEditSymbol : MonoBehaviour
 {
     private Symbol _symbol;
+    private Category _category;
 
     public UIInputSymbolName UIInputSymbolName;
     
@@ -33,8 +34,9 @@ public class UIPanelAdminEditSymbol : MonoBehaviour
         }
 
         _symbol = symbol;
+        _category = Injector.Resolve<UIPanelAdminCategory>().GetCategory();
 
-        UIButtonAdminSelectCategory.Initialize(Injector.Resolve<App>().GetCategoryById(_symbol.CategoryId), ChangeCategory);
+        UIButtonAdminSelectCategory.Initialize(_category, ChangeCategory);
         UIButtonAdminRemoveSymbol.Initialize();
         
         UIInputSymbolName.Initialize(symbol);
@@ -49,14 +51,15 @@ public class UIPanelAdminEditSymbol : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: remove from the old category while CategoryId still names it, then switch and
-    /// add to the new one.
+    /// Takes the card out of the category it was opened from and adds it to the new one, which the
+    /// screen then works on.
     /// </summary>
     private void ChangeCategory(Category newCategory)
     {
-        Injector.Resolve<App>().GetCategoryById(_symbol.CategoryId).RemoveSymbol(_symbol);
+        _category.RemoveSymbol(_symbol);
         _symbol.CategoryId = newCategory.Id;
         newCategory.AddSymbol(_symbol);
+        _category = newCategory;
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
     }
@@ -66,7 +69,7 @@ public class UIPanelAdminEditSymbol : MonoBehaviour
     /// </summary>
     public void RemoveSymbol()
     {
-        Injector.Resolve<App>().GetCategoryById(_symbol.CategoryId).RemoveSymbol(_symbol);
+        _category.RemoveSymbol(_symbol);
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
         

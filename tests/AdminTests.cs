@@ -115,8 +115,8 @@ public class AdminTests
     public void RenamesRecoloursMovesToAnotherCategoryAndRemovesACard()
     {
         HostProcess host = Admin();
-        string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
-            "click Admin/CategoryPanel/Content/ButtonAdminSymbol(Clone)", "type Admin/EditSymbolPanel/InputName Hruska",
+        string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)",
+            "click Admin/CategoryPanel/Content/ButtonAdminSymbol(Clone)#3", "type Admin/EditSymbolPanel/InputName Hruska",
             "click Admin/EditSymbolPanel/Colors1/ButtonColorVariant(Clone)#3",
             "click Admin/EditSymbolPanel/ButtonSelectCategory", "click ModalSelectCategory/Content/ButtonSelectCategory(Clone)#3",
             Back, "show Admin/CategoryPanel/Content", Back, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#3",
@@ -130,6 +130,8 @@ public class AdminTests
         Assert.DoesNotContain("Hruska", shown[3]);
         Assert.Contains("\"Name\":\"Hruska\",\"Color1\":\"#EE8833\"", config);
         Assert.Contains("\"SymbolsMap\":[\"5\",\"6\"]", config);
+        Assert.Contains("\"SymbolsMap\":[\"1\",\"2\"]", config);
+        Assert.Contains("\"SymbolsMap\":[\"3\",\"4\"]", config);
     }
 
     [Fact]
