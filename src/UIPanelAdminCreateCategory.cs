@@ -37,8 +37,8 @@ public class UIPanelAdminCreateCategory : MonoBehaviour
         _newCategory.Id = "cat" + (count + 1);
         // The border name doubles as the custom picture's name, e.g. custom/Picture/cat5_image.png.
         _newCategory.Border = _newCategory.Id + "_image";
-        _newCategory.Color1 = "";
-        _newCategory.Color2 = "";
+        _newCategory.Color1 = "#FFFFFF";
+        _newCategory.Color2 = "#FFFFFF";
         _newCategory.Image1 = _newCategory.Border;
         _newCategory.Image2 = "";
         _newCategory.Locale = "vlastne";

@@ -58,6 +58,8 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         _symbol.Locale = "vlastne";
         _symbol.Border = _symbol.Id + "_image";
         _symbol.Image1 = _symbol.Border;
+        _symbol.Color1 = "#FFFFFF";
+        _symbol.Color2 = "#FFFFFF";
         // New cards start in category "2"; GetCategoryById must find it or the select button gets
         // no category.
         _symbol.CategoryId = "2"; // Default category id

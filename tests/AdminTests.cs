@@ -79,7 +79,8 @@ public class AdminTests
         Assert.Contains("FileBrowser: Open File", output);
         Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "CategoriesPanel"));
         Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "ButtonCategory(Clone)"));
-        Assert.Contains("Layer1 image= ", HostProcess.Last(output, "ButtonCategory(Clone)"));
+        Assert.Contains("Layer1 image= color=#FFFFFFFF", HostProcess.Last(output, "ButtonCategory(Clone)"));
+        Assert.DoesNotContain("#00000000", HostProcess.Last(output, "ButtonCategory(Clone)"));
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "cat4_image.png")));
     }
 
@@ -105,7 +106,7 @@ public class AdminTests
         Assert.DoesNotContain("Not clickable", output);
         Assert.Contains("Audio: play Microphone (5.00s)", output);
         Assert.Contains("Text text=\"MACKA\"", output);
-        Assert.Contains("c7_image image= ", output);
+        Assert.Contains("c7_image image= color=#FFFFFFFF", output);
         Assert.EndsWith("Audio: play  (5.00s)\n", output);
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Card", "c7_sound.wav")));
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "c7_image.png")));
