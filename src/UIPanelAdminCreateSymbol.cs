@@ -100,6 +100,12 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         // Read the position before End, since it is no longer available once recording stops.
         int lastRecordedPosition = Microphone.GetPosition(_microphoneDeviceName);
         Microphone.End(_microphoneDeviceName);
+        AudioClip recorded = AudioUtil.GetClip();
+        float[] samples = new float[lastRecordedPosition * recorded.channels];
+        recorded.GetData(samples, 0);
+        AudioClip clip = AudioClip.Create(recorded.name, lastRecordedPosition, recorded.channels, recorded.frequency, false);
+        clip.SetData(samples, 0);
+        AudioUtil.SetClip(clip);
 
         _shouldSaveSound = true;
         // The recorded clip stays in AudioUtil and is written under this name on save.

@@ -95,7 +95,7 @@ public class AdminTests
             "click " + panel + "ButtonTakePhoto", "show " + panel + "Photo", "click " + panel + "ButtonSelectCategory",
             "click ModalSelectCategory/Content/ButtonSelectCategory(Clone)#3", "show " + panel + "ButtonSelectCategory",
             "click " + panel + "ButtonRecordSound", "wait 1", "click " + panel + "ButtonStopRecording", "click " + panel + "ButtonRemoveSound",
-            "show " + panel + "ButtonRecordSound", "click " + panel + "ButtonRecordSound", "click " + panel + "ButtonStopRecording",
+            "show " + panel + "ButtonRecordSound", "click " + panel + "ButtonRecordSound", "wait 1.5", "click " + panel + "ButtonStopRecording",
             "click " + panel + "ButtonPlaySound", "click " + panel + "ButtonSave",
             "click PanelMain/Categories/Content/ButtonCategory(Clone)#3", "show PanelMain/Cards/Content/ButtonCard(Clone)#3",
             "click PanelMain/Cards/Content/ButtonCard(Clone)#3");
@@ -104,10 +104,10 @@ public class AdminTests
         Assert.Contains("ButtonSelectCategory image=none color=#FFFFFFFF button=on normal=#FFFFFFFF\n  Text text=\"Hračky\"", output);
         Assert.Contains("ButtonRecordSound image=", output);
         Assert.DoesNotContain("Not clickable", output);
-        Assert.Contains("Audio: play Microphone (5.00s)", output);
+        Assert.Contains("Audio: play Microphone (1.70s)", output);
         Assert.Contains("Text text=\"MACKA\"", output);
         Assert.Contains("c7_image image= color=#FFFFFFFF", output);
-        Assert.EndsWith("Audio: play  (5.00s)\n", output);
+        Assert.EndsWith("Audio: play  (1.70s)\n", output);
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Card", "c7_sound.wav")));
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "c7_image.png")));
     }
