@@ -30,10 +30,13 @@ public class UIPanelAdminCreateCategory : MonoBehaviour
         _uiAdminManager = Injector.Resolve<UIAdminManager>();
 
         int count = _app.GetCategoriesCount();
+        while (_app.GetCategoryById("cat" + (count + 1)) != null)
+        {
+            count++;
+        }
 
         _newCategory = new Category();
-        // Id comes from the current count, e.g. 4 categories gives "cat5"; after a removal this
-        // can match an existing id.
+        // Id comes from the current count, e.g. 4 categories gives "cat5", or the next free one.
         _newCategory.Id = "cat" + (count + 1);
         // The border name doubles as the custom picture's name, e.g. custom/Picture/cat5_image.png.
         _newCategory.Border = _newCategory.Id + "_image";

@@ -51,9 +51,13 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         }
 
         int count = _app.GetSymbolsCount();
+        while (_app.GetSymbolById("c" + (count + 1)) != null)
+        {
+            count++;
+        }
 
         _symbol = new Symbol();
-        // Id from the current card count, e.g. 10 cards gives "c11"; removals can make it collide.
+        // Id from the current card count, e.g. 10 cards gives "c11", or the next free one.
         _symbol.Id = "c" + (count + 1);
         _symbol.Locale = "vlastne";
         _symbol.Border = _symbol.Id + "_image";

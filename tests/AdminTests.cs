@@ -71,7 +71,9 @@ public class AdminTests
     public void CreatesACategoryWithAPictureFromTheFileDialogThatTheBoardShows()
     {
         HostProcess host = Admin();
-        string output = host.Run("click Admin/DefaultPanel/ButtonCreateCategory", "type Admin/CreateCategoryPanel/InputName Zvierata",
+        string output = host.Run("click Admin/DefaultPanel/ButtonCreateCategory", "click Admin/CreateCategoryPanel/ButtonSave", Categories,
+            "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)", "click Admin/CategoryPanel/ButtonRemoveCategory",
+            "click Admin/DefaultPanel/ButtonCreateCategory", "type Admin/CreateCategoryPanel/InputName Zvierata",
             "click Admin/CreateCategoryPanel/ButtonFindImage", RedPng(host.DataDir), "click Admin/CreateCategoryPanel/ButtonSave",
             Categories, "show Admin/CategoriesPanel", "click PanelMain/Menu/ButtonSequences", "click PanelSequenceList/ButtonBack",
             "show PanelMain/Categories/Content/ButtonCategory(Clone)#4");
@@ -81,7 +83,7 @@ public class AdminTests
         Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "ButtonCategory(Clone)"));
         Assert.Contains("Layer1 image= color=#FFFFFFFF", HostProcess.Last(output, "ButtonCategory(Clone)"));
         Assert.DoesNotContain("#00000000", HostProcess.Last(output, "ButtonCategory(Clone)"));
-        Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "cat4_image.png")));
+        Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "cat5_image.png")));
     }
 
     [Fact]
@@ -98,7 +100,9 @@ public class AdminTests
             "show " + panel + "ButtonRecordSound", "click " + panel + "ButtonRecordSound", "wait 1.5", "click " + panel + "ButtonStopRecording",
             "click " + panel + "ButtonPlaySound", "click " + panel + "ButtonSave",
             "click PanelMain/Categories/Content/ButtonCategory(Clone)#3", "show PanelMain/Cards/Content/ButtonCard(Clone)#3",
-            "click PanelMain/Cards/Content/ButtonCard(Clone)#3");
+            "click PanelMain/Cards/Content/ButtonCard(Clone)#3", "click PanelMain/Menu/AdminButtons/ButtonManageCards",
+            "click PanelManageCardMenu/ButtonCards", "click PanelSymbols/Cards/Content/CardItem(Clone)",
+            "click PanelSymbols/Cards/Content/CardItem(Clone)/Popup/ButtonRemove", "click Admin/DefaultPanel/ButtonCreateSymbol", "click " + panel + "ButtonSave");
 
         Assert.Contains("Photo raw=4x4", output);
         Assert.Contains("ButtonSelectCategory image=none color=#FFFFFFFF button=on normal=#FFFFFFFF\n  Text text=\"Hračky\"", output);
@@ -107,7 +111,8 @@ public class AdminTests
         Assert.Contains("Audio: play Microphone (1.70s)", output);
         Assert.Contains("Text text=\"MACKA\"", output);
         Assert.Contains("c7_image image= color=#FFFFFFFF", output);
-        Assert.EndsWith("Audio: play  (1.70s)\n", output);
+        Assert.Contains("Audio: play  (1.70s)", output);
+        Assert.Contains("\"Id\":\"c8\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Card", "c7_sound.wav")));
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "c7_image.png")));
     }
