@@ -30,5 +30,7 @@ public class UIButtonColorVariant : MonoBehaviour
         _drawing.SetLayerColor(_layerId, _hexColor);
         _onDrawCallback();
         _configurationService.SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCategories();
+        Injector.Resolve<UIGlobal>().RefreshCards();
     }
 }

@@ -22,5 +22,6 @@ public class UIInputCategoryName : MonoBehaviour
     {
         _category.Name = Input.text;
         _configurationService.SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCategories();
     }
 }

@@ -21,5 +21,6 @@ public class UIInputSymbolName : MonoBehaviour
     {
         _symbol.Name = Input.text;
         _configurationService.SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCards();
     }
 }

@@ -32,6 +32,7 @@ public class UIManager : MonoBehaviour
 	public void CloseAdmin()
 	{
 		Animator.SetTrigger("CloseAdmin");
+		Injector.Resolve<UIState>().ShowMainPanel();
 	}
 
 	public void CloseAuth()

@@ -83,6 +83,7 @@ public class UIPanelAdminCategory : MonoBehaviour
     {
         _app.RemoveCategory(_category);
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCategories();
         _uiAdminManager.OpenAdminPanel();
     }
 

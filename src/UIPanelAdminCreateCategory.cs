@@ -83,6 +83,7 @@ public class UIPanelAdminCreateCategory : MonoBehaviour
         File.WriteAllBytes(DrawingService.GetCustomPicturePath(_newCategory.Image1, true), bytes);
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCategories();
         _uiAdminManager.OpenAdminPanel();
     }
 }

@@ -149,6 +149,7 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         }
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCards();
         _uiAdminManager.OpenAdminPanel();
     }
 

@@ -62,6 +62,7 @@ public class UIPanelAdminEditSymbol : MonoBehaviour
         _category = newCategory;
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCards();
     }
 
     /// <summary>
@@ -72,6 +73,7 @@ public class UIPanelAdminEditSymbol : MonoBehaviour
         _category.RemoveSymbol(_symbol);
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCards();
         
         Injector.Resolve<UIAdminManager>().Back();
     }

@@ -71,18 +71,18 @@ public class AdminTests
     public void CreatesACategoryWithAPictureFromTheFileDialogThatTheBoardShows()
     {
         HostProcess host = Admin();
-        string output = host.Run("click Admin/DefaultPanel/ButtonCreateCategory", "click Admin/CreateCategoryPanel/ButtonSave", Categories,
-            "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)", "click Admin/CategoryPanel/ButtonRemoveCategory",
-            "click Admin/DefaultPanel/ButtonCreateCategory", "type Admin/CreateCategoryPanel/InputName Zvierata",
+        string output = host.Run(Back, "click PanelMain/Menu/AdminButtons/ButtonAdmin", "click Admin/DefaultPanel/ButtonCreateCategory",
+            "click Admin/CreateCategoryPanel/ButtonSave", Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)",
+            "click Admin/CategoryPanel/ButtonRemoveCategory", "click Admin/DefaultPanel/ButtonCreateCategory", "type Admin/CreateCategoryPanel/InputName Zvierata",
             "click Admin/CreateCategoryPanel/ButtonFindImage", RedPng(host.DataDir), "click Admin/CreateCategoryPanel/ButtonSave",
-            Categories, "show Admin/CategoriesPanel", "click PanelMain/Menu/ButtonSequences", "click PanelSequenceList/ButtonBack",
-            "show PanelMain/Categories/Content/ButtonCategory(Clone)#4");
+            Categories, "show Admin/CategoriesPanel", Back, Back, "show PanelMain/Categories");
 
         Assert.Contains("FileBrowser: Open File", output);
         Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "CategoriesPanel"));
-        Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "ButtonCategory(Clone)"));
-        Assert.Contains("Layer1 image= color=#FFFFFFFF", HostProcess.Last(output, "ButtonCategory(Clone)"));
-        Assert.DoesNotContain("#00000000", HostProcess.Last(output, "ButtonCategory(Clone)"));
+        string board = HostProcess.Last(output, "Categories");
+        Assert.Equal(new[] { "JEDLO", "HRAČKY", "VLASTNÉ", "ZVIERATA" }, HostProcess.Texts(board));
+        Assert.Contains("Layer1 image= color=#FFFFFFFF", board);
+        Assert.DoesNotContain("#00000000", board);
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "cat5_image.png")));
     }
 
@@ -93,13 +93,13 @@ public class AdminTests
         host.Environment["STUB_CAMERA_IMAGE"] = RedPng(host.DataDir);
         host.Environment["STUB_MICROPHONE_WAV"] = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Audio", "sym_lopta.wav");
         const string panel = "Admin/CreateSymbolPanel/";
-        string output = host.Run("click Admin/DefaultPanel/ButtonCreateSymbol", "type " + panel + "InputName Macka",
+        string output = host.Run(Back, "click PanelMain/Categories/Content/ButtonCategory(Clone)#3",
+            "click Admin/DefaultPanel/ButtonCreateSymbol", "type " + panel + "InputName Macka",
             "click " + panel + "ButtonTakePhoto", "show " + panel + "Photo", "click " + panel + "ButtonSelectCategory",
             "click ModalSelectCategory/Content/ButtonSelectCategory(Clone)#3", "show " + panel + "ButtonSelectCategory",
             "click " + panel + "ButtonRecordSound", "wait 1", "click " + panel + "ButtonStopRecording", "click " + panel + "ButtonRemoveSound",
             "show " + panel + "ButtonRecordSound", "click " + panel + "ButtonRecordSound", "wait 1.5", "click " + panel + "ButtonStopRecording",
-            "click " + panel + "ButtonPlaySound", "click " + panel + "ButtonSave",
-            "click PanelMain/Categories/Content/ButtonCategory(Clone)#3", "show PanelMain/Cards/Content/ButtonCard(Clone)#3",
+            "click " + panel + "ButtonPlaySound", "click " + panel + "ButtonSave", Back, "show PanelMain/Cards/Content/ButtonCard(Clone)#3",
             "click PanelMain/Cards/Content/ButtonCard(Clone)#3", "click PanelMain/Menu/AdminButtons/ButtonManageCards",
             "click PanelManageCardMenu/ButtonCards", "click PanelSymbols/Cards/Content/CardItem(Clone)",
             "click PanelSymbols/Cards/Content/CardItem(Clone)/Popup/ButtonRemove", "click Admin/DefaultPanel/ButtonCreateSymbol", "click " + panel + "ButtonSave");
