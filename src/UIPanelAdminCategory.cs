@@ -82,6 +82,8 @@ public class UIPanelAdminCategory : MonoBehaviour
     public void RemoveCategory()
     {
         _app.RemoveCategory(_category);
+        Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCategories();
         _uiAdminManager.OpenAdminPanel();
     }
 
@@ -89,5 +91,10 @@ public class UIPanelAdminCategory : MonoBehaviour
     {
         // Rebuilds the whole view from the stored category; needs an earlier OpenCategory call.
         OpenCategory(_category);
+    }
+
+    public Category GetCategory()
+    {
+        return _category;
     }
 }

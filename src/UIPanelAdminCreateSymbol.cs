@@ -51,13 +51,19 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         }
 
         int count = _app.GetSymbolsCount();
+        while (_app.GetSymbolById("c" + (count + 1)) != null)
+        {
+            count++;
+        }
 
         _symbol = new Symbol();
-        // Id from the current card count, e.g. 10 cards gives "c11"; removals can make it collide.
+        // Id from the current card count, e.g. 10 cards gives "c11", or the next free one.
         _symbol.Id = "c" + (count + 1);
         _symbol.Locale = "vlastne";
         _symbol.Border = _symbol.Id + "_image";
         _symbol.Image1 = _symbol.Border;
+        _symbol.Color1 = "#FFFFFF";
+        _symbol.Color2 = "#FFFFFF";
         // New cards start in category "2"; GetCategoryById must find it or the select button gets
         // no category.
         _symbol.CategoryId = "2"; // Default category id
@@ -98,6 +104,12 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         // Read the position before End, since it is no longer available once recording stops.
         int lastRecordedPosition = Microphone.GetPosition(_microphoneDeviceName);
         Microphone.End(_microphoneDeviceName);
+        AudioClip recorded = AudioUtil.GetClip();
+        float[] samples = new float[lastRecordedPosition * recorded.channels];
+        recorded.GetData(samples, 0);
+        AudioClip clip = AudioClip.Create(recorded.name, lastRecordedPosition, recorded.channels, recorded.frequency, false);
+        clip.SetData(samples, 0);
+        AudioUtil.SetClip(clip);
 
         _shouldSaveSound = true;
         // The recorded clip stays in AudioUtil and is written under this name on save.
@@ -137,6 +149,7 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         }
 
         Injector.Resolve<ConfigurationService>().SaveUserConfigurationToFile();
+        Injector.Resolve<UIGlobal>().RefreshCards();
         _uiAdminManager.OpenAdminPanel();
     }
 

@@ -54,13 +54,14 @@ public class AdminTests
         HostProcess host = Admin();
         string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
             "click Admin/CategoryPanel/ButtonEditCategory", "type Admin/EditCategoryPanel/InputName Ovocie",
-            "click Admin/EditCategoryPanel/Colors1/ButtonColorVariant(Clone)#4", "show Admin/EditCategoryPanel/Image",
+            "click Admin/EditCategoryPanel/Colors1/ButtonColorVariant(Clone)#4",
+            "click Admin/EditCategoryPanel/Colors2/ButtonColorVariant(Clone)#5", "show Admin/EditCategoryPanel/Image",
             Back, "show Admin/CategoryPanel/Text", "click Admin/CategoryPanel/ButtonRemoveCategory", Categories,
             "show Admin/CategoriesPanel");
 
-        Assert.Contains("Image\n  ramcek image=ramcek color=#6BE344FF", output);
+        Assert.Contains("Image\n  ramcek image=ramcek color=#00FFFFFF\n  jablko image=jablko color=#6BE344FF", output);
         Assert.Contains("Text text=\"Ovocie\"", output);
-        Assert.Contains("\"Name\":\"Ovocie\",\"Color1\":\"#6BE344\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
+        Assert.DoesNotContain("Ovocie", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
         string list = HostProcess.Last(output, "CategoriesPanel");
         Assert.Contains("HRAČKY", list);
         Assert.DoesNotContain("OVOCIE", list);
@@ -70,16 +71,19 @@ public class AdminTests
     public void CreatesACategoryWithAPictureFromTheFileDialogThatTheBoardShows()
     {
         HostProcess host = Admin();
-        string output = host.Run("click Admin/DefaultPanel/ButtonCreateCategory", "type Admin/CreateCategoryPanel/InputName Zvierata",
+        string output = host.Run(Back, "click PanelMain/Menu/AdminButtons/ButtonAdmin", "click Admin/DefaultPanel/ButtonCreateCategory",
+            "click Admin/CreateCategoryPanel/ButtonSave", Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)",
+            "click Admin/CategoryPanel/ButtonRemoveCategory", "click Admin/DefaultPanel/ButtonCreateCategory", "type Admin/CreateCategoryPanel/InputName Zvierata",
             "click Admin/CreateCategoryPanel/ButtonFindImage", RedPng(host.DataDir), "click Admin/CreateCategoryPanel/ButtonSave",
-            Categories, "show Admin/CategoriesPanel", "click PanelMain/Menu/ButtonSequences", "click PanelSequenceList/ButtonBack",
-            "show PanelMain/Categories/Content/ButtonCategory(Clone)#4");
+            Categories, "show Admin/CategoriesPanel", Back, Back, "show PanelMain/Categories");
 
         Assert.Contains("FileBrowser: Open File", output);
         Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "CategoriesPanel"));
-        Assert.Contains("Text text=\"ZVIERATA\"", HostProcess.Last(output, "ButtonCategory(Clone)"));
-        Assert.Contains("Layer1 image= ", HostProcess.Last(output, "ButtonCategory(Clone)"));
-        Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "cat4_image.png")));
+        string board = HostProcess.Last(output, "Categories");
+        Assert.Equal(new[] { "JEDLO", "HRAČKY", "VLASTNÉ", "ZVIERATA" }, HostProcess.Texts(board));
+        Assert.Contains("Layer1 image= color=#FFFFFFFF", board);
+        Assert.DoesNotContain("#00000000", board);
+        Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "cat5_image.png")));
     }
 
     [Fact]
@@ -89,23 +93,26 @@ public class AdminTests
         host.Environment["STUB_CAMERA_IMAGE"] = RedPng(host.DataDir);
         host.Environment["STUB_MICROPHONE_WAV"] = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Audio", "sym_lopta.wav");
         const string panel = "Admin/CreateSymbolPanel/";
-        string output = host.Run("click Admin/DefaultPanel/ButtonCreateSymbol", "type " + panel + "InputName Macka",
+        string output = host.Run(Back, "click PanelMain/Categories/Content/ButtonCategory(Clone)#3",
+            "click Admin/DefaultPanel/ButtonCreateSymbol", "type " + panel + "InputName Macka",
             "click " + panel + "ButtonTakePhoto", "show " + panel + "Photo", "click " + panel + "ButtonSelectCategory",
             "click ModalSelectCategory/Content/ButtonSelectCategory(Clone)#3", "show " + panel + "ButtonSelectCategory",
             "click " + panel + "ButtonRecordSound", "wait 1", "click " + panel + "ButtonStopRecording", "click " + panel + "ButtonRemoveSound",
-            "show " + panel + "ButtonRecordSound", "click " + panel + "ButtonRecordSound", "click " + panel + "ButtonStopRecording",
-            "click " + panel + "ButtonPlaySound", "click " + panel + "ButtonSave",
-            "click PanelMain/Categories/Content/ButtonCategory(Clone)#3", "show PanelMain/Cards/Content/ButtonCard(Clone)#3",
-            "click PanelMain/Cards/Content/ButtonCard(Clone)#3");
+            "show " + panel + "ButtonRecordSound", "click " + panel + "ButtonRecordSound", "wait 1.5", "click " + panel + "ButtonStopRecording",
+            "click " + panel + "ButtonPlaySound", "click " + panel + "ButtonSave", Back, "show PanelMain/Cards/Content/ButtonCard(Clone)#3",
+            "click PanelMain/Cards/Content/ButtonCard(Clone)#3", "click PanelMain/Menu/AdminButtons/ButtonManageCards",
+            "click PanelManageCardMenu/ButtonCards", "click PanelSymbols/Cards/Content/CardItem(Clone)",
+            "click PanelSymbols/Cards/Content/CardItem(Clone)/Popup/ButtonRemove", "click Admin/DefaultPanel/ButtonCreateSymbol", "click " + panel + "ButtonSave");
 
         Assert.Contains("Photo raw=4x4", output);
         Assert.Contains("ButtonSelectCategory image=none color=#FFFFFFFF button=on normal=#FFFFFFFF\n  Text text=\"Hračky\"", output);
         Assert.Contains("ButtonRecordSound image=", output);
         Assert.DoesNotContain("Not clickable", output);
-        Assert.Contains("Audio: play Microphone (5.00s)", output);
+        Assert.Contains("Audio: play Microphone (1.70s)", output);
         Assert.Contains("Text text=\"MACKA\"", output);
-        Assert.Contains("c7_image image= ", output);
-        Assert.EndsWith("Audio: play  (5.00s)\n", output);
+        Assert.Contains("c7_image image= color=#FFFFFFFF", output);
+        Assert.Contains("Audio: play  (1.70s)", output);
+        Assert.Contains("\"Id\":\"c8\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Card", "c7_sound.wav")));
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "c7_image.png")));
     }
@@ -114,8 +121,8 @@ public class AdminTests
     public void RenamesRecoloursMovesToAnotherCategoryAndRemovesACard()
     {
         HostProcess host = Admin();
-        string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
-            "click Admin/CategoryPanel/Content/ButtonAdminSymbol(Clone)", "type Admin/EditSymbolPanel/InputName Hruska",
+        string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)",
+            "click Admin/CategoryPanel/Content/ButtonAdminSymbol(Clone)#3", "type Admin/EditSymbolPanel/InputName Hruska",
             "click Admin/EditSymbolPanel/Colors1/ButtonColorVariant(Clone)#3",
             "click Admin/EditSymbolPanel/ButtonSelectCategory", "click ModalSelectCategory/Content/ButtonSelectCategory(Clone)#3",
             Back, "show Admin/CategoryPanel/Content", Back, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#3",
@@ -129,6 +136,8 @@ public class AdminTests
         Assert.DoesNotContain("Hruska", shown[3]);
         Assert.Contains("\"Name\":\"Hruska\",\"Color1\":\"#EE8833\"", config);
         Assert.Contains("\"SymbolsMap\":[\"5\",\"6\"]", config);
+        Assert.Contains("\"SymbolsMap\":[\"1\",\"2\"]", config);
+        Assert.Contains("\"SymbolsMap\":[\"3\",\"4\"]", config);
     }
 
     [Fact]
@@ -137,12 +146,12 @@ public class AdminTests
         HostProcess host = Admin();
         string output = host.Run(Categories, "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
             "click Admin/CategoryPanel/ButtonRemoveCategory", "click Admin/DefaultPanel/ButtonLoadConfiguration", Categories,
-            "show Admin/CategoriesPanel", "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#3",
+            "show Admin/CategoriesPanel", "click Admin/CategoriesPanel/Content/ButtonAdminCategory(Clone)#2",
             "click Admin/CategoryPanel/ButtonRemoveCategory", "click Admin/DefaultPanel/ButtonSaveConfiguration");
 
-        Assert.Contains("Text text=\"JEDLO\"", output);
+        Assert.DoesNotContain("JEDLO", HostProcess.Last(output, "CategoriesPanel"));
         string saved = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
-        Assert.Contains("\"Name\":\"Jedlo\"", saved);
+        Assert.DoesNotContain("\"Name\":\"Jedlo\"", saved);
         Assert.DoesNotContain("\"Name\":\"Hračky\"", saved);
     }
 }
