@@ -285,6 +285,7 @@ public static partial class Scene
         UICategoriesPickerNewCardPanel picker = Make("CategoriesPicker", parent).AddComponent<UICategoriesPickerNewCardPanel>();
         picker.CategorySelectButton = categoryPick;
         picker.CategoriesContainer = Make("Content", picker.transform).transform;
+        CategoryPanels.Add(picker.gameObject);
         return picker;
     }
 

@@ -30,6 +30,8 @@ public static partial class Scene
         cards.ButtonSymbolPrefab = CardPrefab<UICardButtonTaskItem>("ButtonCard");
         cards.ContentGO = Make("Content", cards.transform).transform;
         categories.SymbolsPanel = cards.transform;
+        CardPanels.Add(cards.gameObject);
+        CategoryPanels.Add(categories.gameObject);
         UIPanelTask task = Strip<UIPanelTask>(newTask);
         task.ButtonLine = SequenceButtons(task.transform, null, task);
         cards.SequencePanel = task.transform;

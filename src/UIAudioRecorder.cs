@@ -59,6 +59,20 @@ public class UIAudioRecorder : MonoBehaviour, IRefreshable
         return Path.Combine("custom", "Audio", "Card", cardId + ".wav");
     }
 
+    /// <summary>
+    /// A sound recorded while the item was new is saved under "-1"; once the item has its Id the
+    /// file is moved there and the Id is returned as its sound. Any other sound is returned as is.
+    /// </summary>
+    public static String FollowId(String sound, String id, Func<String, String> customAudioPath)
+    {
+        if (sound != "-1")
+        {
+            return sound;
+        }
+        File.Move(Path.Combine(Application.persistentDataPath, customAudioPath(sound)), Path.Combine(Application.persistentDataPath, customAudioPath(id)), true);
+        return id;
+    }
+
     void Update()
     {
         // Runs once after recording ends, whether ToggleRecording stopped it or the 20-second

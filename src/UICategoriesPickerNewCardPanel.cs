@@ -11,7 +11,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
 
     /// <summary>
     /// Initialize is guarded, so the Start call and later explicit calls build the buttons only
-    /// once.
+    /// once until a refresh clears them.
     /// </summary>
     void Start()
     {
@@ -33,7 +33,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
     {
         // The flag is set after ClearContent, so the first build clears nothing; ClearContent
         // returns early until the panel has been initialized.
-        if (_isInitialized) return;
+        if (_categories.Count > 0) return;
         ClearContent();
         _isInitialized = true;
         foreach (Category category in Injector.Resolve<App>().Categories)
@@ -41,6 +41,8 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
             // One button per app category, in the order of App.Categories.
             GameObject btn = Instantiate(CategorySelectButton, CategoriesContainer);
             btn.GetComponent<UICategoryItemNewCard>().Initialize(category);
+            // Queued, so the Clear before a refresh's rebuild removes it.
+            _categories.Enqueue(btn);
         }
     }
 
@@ -71,7 +73,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
     /// </summary>
     public void SetSelectedCategory(string categoryId)
     {
-        if (!_isInitialized) Initialize();
+        RefreshContent();
         UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>();
         foreach (UICategoryItemNewCard buttonScript in categoryButtons) {
             if (buttonScript.GetCategory().Id == categoryId) {
@@ -88,7 +90,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
     /// </summary>
     public void SetSelectedSymbolCategories(string symbolId)
     {
-        if (!_isInitialized) Initialize();
+        RefreshContent();
         UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>();
         List<string> categories = Injector.Resolve<App>().GetSymbolCategories(symbolId);
         foreach (UICategoryItemNewCard buttonScript in categoryButtons) {

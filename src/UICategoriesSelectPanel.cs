@@ -65,8 +65,7 @@ public class UICategoriesSelectPanel : MonoBehaviour, IRefreshable
     }
 
     /// <summary>
-    /// Only buttons tracked in the queue are destroyed. Children created by the picker subclass are
-    /// not queued.
+    /// Only buttons tracked in the queue are destroyed; the picker subclass queues its buttons too.
     /// </summary>
     protected void Clear()
     {

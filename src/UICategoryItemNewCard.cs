@@ -21,7 +21,7 @@ public class UICategoryItemNewCard : UICategoryItem
     public override void Initialize(Category category)
     {
         _category = Category.GetUpdatedCategory(category.Id, category);
-        gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = _category.Name;
+        gameObject.GetComponentInChildren<UnityEngine.UI.Text>(true).text = _category.Name;
 
         _drawingService = Injector.Resolve<DrawingService>();
 		_drawingService.DrawPrepared(_category, ImageContainer, ImageContainer.gameObject);
@@ -32,7 +32,7 @@ public class UICategoryItemNewCard : UICategoryItem
     public override void SetSelected(bool selected)
     {
         _selected = selected;
-        gameObject.GetComponentInChildren<UICategorySelectButton>().Initialize(this._selected);
+        gameObject.GetComponentInChildren<UICategorySelectButton>(true).Initialize(this._selected);
     }
 
     public override bool IsSelected()

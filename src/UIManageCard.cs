@@ -31,12 +31,19 @@ public class UIManageCard : MonoBehaviour
         if (symbol.Id == "-1")
         {
             app.AddSymbol(symbol);
+            symbol.Sound = symbol.Sound_SK = UIAudioRecorder.FollowId(symbol.Sound_SK, symbol.Id, UIAudioRecorder.GetCustomAudioPath);
 
             foreach (Category category in PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().GetSelectedCategories())
             {
                 category.AddSymbol(symbol);
             }
 
+            // Like UIPanelSymbolNew.AddSymbol, the photo is stored where the card's picture is read.
+            if (symbol.GetTexture() != null)
+            {
+                symbol.Image1 = symbol.Image2 = "s" + symbol.Id;
+                UIPanelCardNew2.SaveTextureToFile(symbol.GetTexture(), DrawingService.GetCustomPicturePath(symbol.Image1, true));
+            }
             app.SaveConfig();
         }
         else

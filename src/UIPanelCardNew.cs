@@ -10,6 +10,8 @@ public class UIPanelCardNew : UIPanelCard
     // Start is called before the first frame update
     void Start()
     {
+        // The edit item gets the stored card before anything is typed into it.
+        Initialize();
     }
 
     // Update is called once per frame
@@ -40,7 +42,6 @@ public class UIPanelCardNew : UIPanelCard
     {
         var uiCardSequenceItemEdit = GetComponentInChildren<UICardSequenceItemEdit>();
         uiCardSequenceItemEdit.SetPanelCard(this);
-        uiCardSequenceItemEdit.Initialize(symbol);
 
         // The reused item is queued only once, so Clear would destroy it.
         if (_symbolGOs.Count == 0)
@@ -57,6 +58,8 @@ public class UIPanelCardNew : UIPanelCard
         {
             _symbols[0] = new SequenceSymbol(symbol);
         }
+        // The item edits the stored card itself, so a name typed into it is saved.
+        uiCardSequenceItemEdit.Initialize(_symbols[0]);
 
         var inputText = uiCardSequenceItemEdit.gameObject.GetComponentInChildren<InputField>();
         if (inputText != null)

@@ -38,7 +38,7 @@ public class UIPanelCardNew2 : MonoBehaviour
     /// <summary>
     /// Copies through a render texture so textures that can't be read directly can still be saved.
     /// </summary>
-    public bool SaveTextureToFile( Texture2D texture, string fullFileName )
+    public static bool SaveTextureToFile( Texture2D texture, string fullFileName )
     {
         RenderTexture _tempRender = RenderTexture.GetTemporary ( 
             texture.width, texture.height, 

@@ -32,6 +32,7 @@ public class UIPanelCategoryNew : UIPanelCardNew2
         Category category = categoryEdit.GetCard();
         App app = Injector.Resolve<App>();
         app.AddCategory(category);
+        category.Sound_SK = UIAudioRecorder.FollowId(category.Sound_SK, category.Id, UIAudioRecorderCategory.GetCustomAudioPath);
 
         var cardTexture = category.GetTexture();
         if (cardTexture != null)
@@ -66,8 +67,9 @@ public class UIPanelCategoryNew : UIPanelCardNew2
     {
         CategoryEdit.GetComponent<UICategoryEdit>().Clear();
         PanelAudioPicker.GetComponent<UIAudioRecorderCategory>().Initialize();
-        PanelImagePicker.GetComponent<UIPanelImagePickerCategory>().Reset();
+        // The picture tab is shown first: the picker finds its delete button's label only while active.
         ShowImagePickerContent();
+        PanelImagePicker.GetComponent<UIPanelImagePickerCategory>().Reset();
     }
 
 

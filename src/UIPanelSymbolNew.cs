@@ -50,6 +50,7 @@ public class UIPanelSymbolNew : UIPanelCardNew2
 
         App app = Injector.Resolve<App>();
         app.AddSymbol(symbol);
+        symbol.Sound = symbol.Sound_SK = UIAudioRecorder.FollowId(symbol.Sound_SK, symbol.Id, UIAudioRecorder.GetCustomAudioPath);
 
         foreach (Category category in this.PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().GetSelectedCategories())
         {
@@ -66,7 +67,7 @@ public class UIPanelSymbolNew : UIPanelCardNew2
             symbol.Image2 = symbol.Image1;
 
             string filePath = DrawingService.GetCustomPicturePath(symbol.Image1, true);
-            this.SaveTextureToFile(tImage, filePath);
+            SaveTextureToFile(tImage, filePath);
         }
 
         // The config is saved only after the image file is written, and the category and card

@@ -12,6 +12,8 @@ public class ManagementTests
     const string Manage = "click PanelMain/Menu/AdminButtons/ButtonManageCards";
     const string Board = "PanelMain/Categories/Content/ButtonCategory(Clone)";
     const string Photo = "Resources/Symbols/auto.png";
+    const string NewTask = "click PanelMain/Menu/AdminButtons/ButtonNewTask";
+    const string Add = "PanelSymbols/Cards/Content/ButtonAdd";
 
     /// <summary>
     /// An admin host whose camera sees a card picture and whose microphone hears a sound.
@@ -69,22 +71,30 @@ public class ManagementTests
         HostProcess host = Host();
         string output = host.Run(new[]
         {
+            NewTask, "click PanelNewTask/ButtonBack", Manage, "click PanelManageCardMenu/ButtonCards", "click " + Add,
+            "click PanelSymbolNew/Tabs/ButtonColors", "click PanelSymbolNew/ButtonBack",
             Manage, "click PanelManageCardMenu/ButtonCategories", "click PanelCategories/ButtonNew",
             "type " + New + "/Card/Input Zvieratá", "click " + New + "/ImagePicker/ButtonCamera",
             "click " + New + "/ImagePicker/ButtonDelete", "show " + New + "/Card",
         }.Concat(Edit(New)).Concat(new[]
         {
-            "click " + New + "/ButtonAdd", "click " + New + "/ButtonBack", "show PanelMain/Categories", "click " + Board + "#4",
-            Manage, "click PanelManageCardMenu/ButtonCards", "show PanelSymbols/Categories",
-            "click PanelSymbols/ButtonBack", Manage, "click PanelManageCardMenu/ButtonCategories", "show PanelCategories/Categories",
+            "click " + New + "/ButtonAdd", "click " + New + "/ButtonClear", "show " + New + "/ImagePicker",
+            "click " + New + "/ButtonBack", "show PanelMain/Categories", "click " + Board + "#4",
+            Manage, "click PanelManageCardMenu/ButtonCards", "show PanelSymbols/Categories", "click " + Add,
+            "click PanelSymbolNew/Tabs/ButtonCategories", "show PanelSymbolNew/CategoriesPicker", "click PanelSymbolNew/ButtonBack",
+            NewTask, "show PanelNewTask/Categories", "click PanelNewTask/ButtonBack",
+            Manage, "click PanelManageCardMenu/ButtonCategories", "show PanelCategories/Categories",
         }).ToArray());
 
+        Assert.Contains("text=\"Delete\" color=#00000054", output);
         Assert.Contains("Layer2 image=none", output.Substring(0, output.IndexOf("\nCategories")));
         Assert.Contains("Audio: play  (0.50s)", output);
-        foreach (string list in Regex.Split(output, "\n(?=Categories)").Skip(1))
+        foreach (string list in Regex.Split(output, "\n(?=Categories\r?\n)").Skip(1))
         {
             Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY", "ZVIERATÁ" }, HostProcess.Texts(list).Where(t => t != "✓").Take(4));
         }
+        Assert.Equal(new[] { "Ja", "Jedlo", "Hračky", "Zvieratá" }, HostProcess.Texts(HostProcess.Last(output, "CategoriesPicker")).Where(t => t != "✓").Take(4));
+        Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Category", "4.wav")));
         byte[] picture = File.ReadAllBytes(Path.Combine(host.DataDir, "custom", "Picture", "c4.png"));
         Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, Photo))[16..24], picture[16..24]);
     }
@@ -132,8 +142,8 @@ public class ManagementTests
         }.Concat(Edit(New)).Concat(new[]
         {
             "click " + New + "/Tabs/ButtonCategories", "click " + New + "/ButtonAdd", "click " + New + "/ButtonBack",
-            Manage, "click PanelManageCardMenu/ButtonNewCard", "click " + Panel + "/ImagePicker/ButtonCamera",
-            "type " + Panel + "/Card/EditCard/Input Mačka", "click " + Panel + "/Colors/Content/ColorTile(Clone)#2",
+            Manage, "click PanelManageCardMenu/ButtonNewCard", "type " + Panel + "/Card/EditCard/Input Mačka",
+            "click " + Panel + "/ImagePicker/ButtonCamera", "click " + Panel + "/Colors/Content/ColorTile(Clone)#2",
             "click " + Panel + "/Sound/Record", "click " + Panel + "/Sound/Record", "click " + Panel + "/CategoriesPicker/Content/CategoryPick(Clone)#2", "click " + Panel + "/ButtonSave",
             "click " + Panel + "/ButtonBack", "click " + Board + "#3", "show PanelMain/Cards",
             "click PanelMain/Cards/Content/ButtonCard(Clone)#3", "click " + Board + "#2", "show PanelMain/Cards",
@@ -144,7 +154,10 @@ public class ManagementTests
         Assert.Contains("Audio: play  (0.50s)", hracky);
         Assert.Equal(new[] { "JABLKO", "VODA", "MAČKA" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
         Assert.Equal(2, Regex.Matches(output, "image1 image= color=#000000FF").Count);
-        Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Picture", "s7.png")));
+        foreach (string file in new[] { "Picture/s7.png", "Picture/s8.png", "Audio/Card/7.wav", "Audio/Card/8.wav" })
+        {
+            Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", file)), file);
+        }
     }
 
     [Fact]
