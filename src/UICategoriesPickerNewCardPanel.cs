@@ -49,7 +49,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
     public List<Category> GetSelectedCategories()
     {
         List<Category> list = new List<Category>();
-        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>();
+        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>(true);
         foreach (UICategoryItemNewCard buttonScript in categoryButtons) {
             if (buttonScript.IsSelected())
             {
@@ -61,7 +61,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
 
     public void ClearSelected()
     {
-        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>();
+        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>(true);
         foreach (UICategoryItemNewCard buttonScript in categoryButtons) {
             if (buttonScript.IsSelected()) buttonScript.SetSelected(false);
         }
@@ -74,7 +74,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
     public void SetSelectedCategory(string categoryId)
     {
         RefreshContent();
-        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>();
+        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>(true);
         foreach (UICategoryItemNewCard buttonScript in categoryButtons) {
             if (buttonScript.GetCategory().Id == categoryId) {
                 buttonScript.SetSelected(true);
@@ -91,7 +91,7 @@ public class UICategoriesPickerNewCardPanel : UICategoriesSelectPanel
     public void SetSelectedSymbolCategories(string symbolId)
     {
         RefreshContent();
-        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>();
+        UICategoryItemNewCard[] categoryButtons =  CategoriesContainer.GetComponentsInChildren<UICategoryItemNewCard>(true);
         List<string> categories = Injector.Resolve<App>().GetSymbolCategories(symbolId);
         foreach (UICategoryItemNewCard buttonScript in categoryButtons) {
             if (categories.IndexOf(buttonScript.GetCategory().Id) >= 0) {

@@ -18,7 +18,8 @@ public class UICategoriesSelectPanel : MonoBehaviour, IRefreshable
 
     void Start()
     {
-        Initialize();
+        // A panel already filled by RefreshContent when it opened is not filled again.
+        RefreshContent();
     }
 
     void Update()

@@ -37,25 +37,25 @@ public class UIManageCard : MonoBehaviour
             {
                 category.AddSymbol(symbol);
             }
-
-            // Like UIPanelSymbolNew.AddSymbol, the photo is stored where the card's picture is read.
-            if (symbol.GetTexture() != null)
-            {
-                symbol.Image1 = symbol.Image2 = "s" + symbol.Id;
-                UIPanelCardNew2.SaveTextureToFile(symbol.GetTexture(), DrawingService.GetCustomPicturePath(symbol.Image1, true));
-            }
-            app.SaveConfig();
         }
         else
         {
             app.UpdateSymbol(symbol, false);
             app.UpdateSymbolInCategories(symbol);
-            app.SaveConfig();
         }
+
+        // Like UIPanelSymbolNew.AddSymbol, a custom card's photo is stored where its picture is read.
+        if (symbol.IsCustom && symbol.GetTexture() != null)
+        {
+            symbol.Image1 = symbol.Image2 = "s" + symbol.Id;
+            UIPanelCardNew2.SaveTextureToFile(symbol.GetTexture(), DrawingService.GetCustomPicturePath(symbol.Image1, true));
+        }
+        app.SaveConfig();
 
         // replace symbol in all panels with same symbol (panel /category/search/filter results)
         foreach (GameObject refreshObj in RefreshCardList)
         {
+            refreshObj.GetComponent<IRefreshable>().SetNeedRefresh();
             refreshObj.GetComponent<IRefreshable>().RefreshContent();
         }
     }

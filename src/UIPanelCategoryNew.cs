@@ -54,6 +54,12 @@ public class UIPanelCategoryNew : UIPanelCardNew2
         Category category = categoryEdit.GetCard();
         App app = Injector.Resolve<App>();
         app.UpdateCategory(category);
+        // A custom category's new photo is stored where its picture is read, as AddCategory does.
+        if (category.IsCustom && category.GetTexture() != null)
+        {
+            category.Image1 = category.Image2 = "c" + category.Id;
+            SaveTextureToFile(category.GetTexture(), DrawingService.GetCustomPicturePath(category.Image1, true));
+        }
 
         app.SaveConfig();
         Injector.Resolve<UIGlobal>().RefreshCategories();

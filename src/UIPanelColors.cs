@@ -98,6 +98,7 @@ public class UIPanelColors : MonoBehaviour
     /// </summary>
     public virtual void SetColor(string hexColor)
     {
+        _presetCardColors();
         if (_isFrontColorActive)
         {
             _frontColorHex = hexColor;

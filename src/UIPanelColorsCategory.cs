@@ -47,6 +47,7 @@ public class UIPanelColorsCategory : UIPanelColors
     /// </summary>
     public override void SetColor(string hexColor)
     {
+        _presetCardColors();
         if (_isFrontColorActive)
         {
             _frontColorHex = hexColor;

@@ -51,6 +51,7 @@ public class UIPanelColorsSymbol : UIPanelColors
     /// </summary>
     public override void SetColor(string hexColor)
     {
+        _presetCardColors();
         if (_isFrontColorActive)
         {
             _frontColorHex = hexColor;

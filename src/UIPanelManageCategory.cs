@@ -27,5 +27,6 @@ public class UIPanelManageCategory : MonoBehaviour
     {
         EditPanelCategory.GetComponent<UIPanelCategory>().Initialize(categoryId);
         Injector.Resolve<UIState>().ShowPanelCategoryEdit();
+        EditPanelCategory.GetComponentInParent<UIPanelCategoryNew>().PanelAudioPicker.GetComponent<UIAudioRecorderCategory>().Initialize();
     }
 }

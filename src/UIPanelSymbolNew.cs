@@ -31,6 +31,7 @@ public class UIPanelSymbolNew : UIPanelCardNew2
     {
         this.RefreshSymbol(symbol);
         this.PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().Initialize(symbol);
+        this.PanelAudioPicker.GetComponent<UIAudioRecorderSymbol>().Initialize();
         UIState uiState = Injector.Resolve<UIState>();
         uiState.ShowPanelSymbolEdit();
     }
@@ -93,6 +94,12 @@ public class UIPanelSymbolNew : UIPanelCardNew2
         }
 
         app.UpdateSymbolInCategories(symbol);
+        // A custom card's new photo is stored where its picture is read, as AddSymbol does.
+        if (symbol.IsCustom && symbol.GetTexture() != null)
+        {
+            symbol.Image1 = symbol.Image2 = "s" + symbol.Id;
+            SaveTextureToFile(symbol.GetTexture(), DrawingService.GetCustomPicturePath(symbol.Image1, true));
+        }
         app.SaveConfig();
         UIGlobal uiGlobal = Injector.Resolve<UIGlobal>();
         uiGlobal.RefreshCategories();

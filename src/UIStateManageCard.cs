@@ -45,6 +45,8 @@ public class UIStateManageCard : MonoBehaviour
         this.PanelCardPicker.SetActive(false);
         this.PanelNaviColorPicker.SetActive(true);
         this.PanelColorPicker.SetActive(true);
+        // The sound controls follow the card just picked.
+        this.PanelColorPicker.GetComponentInChildren<UIAudioRecorder>(true).Initialize();
     }
 
     public void ButtonBackColorPicker()

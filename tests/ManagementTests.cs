@@ -44,7 +44,8 @@ public class ManagementTests
     {
         const string List = "PanelCategories/Categories/Content/CategoryItem(Clone)";
         HostProcess host = Host();
-        host.Run(Manage, "click PanelManageCardMenu/ButtonCategories", "click " + List + "#2", "click " + List + "#2/Popup/ButtonShow");
+        string first = host.Run(Manage, "click PanelManageCardMenu/ButtonCategories", "show PanelCategories/Categories",
+            "click " + List + "#2", "click " + List + "#2/Popup/ButtonShow");
         string output = host.Run(new[]
         {
             "show PanelMain/Categories", Manage, "click PanelManageCardMenu/ButtonCategories",
@@ -54,14 +55,21 @@ public class ManagementTests
         }.Concat(Edit("PanelCategoryEdit")).Concat(new[]
         {
             "click PanelCategoryEdit/ButtonSave", "click PanelCategoryEdit/ButtonBack", "show PanelMain/Categories", "click " + Board,
+            Manage, "click PanelManageCardMenu/ButtonCategories", "click " + List + "#2", "click " + List + "#2/Popup/ButtonEdit",
+            "click PanelCategoryEdit/Tabs/ButtonColors", "click PanelCategoryEdit/Colors/Content/ColorTile(Clone)#5", "click PanelCategoryEdit/ButtonSave",
+            "click PanelCategoryEdit/ButtonBack", Manage, "click PanelManageCardMenu/ButtonCategories", "click " + List,
+            "click " + List + "/Popup/ButtonEdit", "click PanelCategoryEdit/Tabs/ButtonSound", "click PanelCategoryEdit/Sound/Play",
         }).ToArray());
 
+        Assert.Equal(new[] { "JA", "JEDLO", "HRAČKY" }, HostProcess.Texts(first).Where(t => t != "✓"));
         Assert.Equal(new[] { "JA", "HRAČKY" }, HostProcess.Texts(output.Substring(0, output.LastIndexOf("\nCategories"))));
         string board = HostProcess.Last(output, "Categories");
         Assert.Equal(new[] { "ZVIERATÁ", "JEDLO" }, HostProcess.Texts(board));
         Assert.Contains("Image image=none color=#3F8ECAFF\n        Layer1 image=none color=#FFFFFFFF\n        Layer2 image= color=#000000FF", board.Replace("\r", ""));
-        Assert.Contains("Audio: play  (0.50s)", board);
-        Assert.Contains("\"Name\":\"Zvieratá\",\"Color1\":\"#000000\",\"Color2\":\"#3F8ECA\",\"Sound_SK\":\"1\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
+        Assert.Equal(2, Regex.Matches(board, "Audio: play  \\(0.50s\\)").Count);
+        string config = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
+        Assert.Contains("\"Name\":\"Zvieratá\",\"Color1\":\"#000000\",\"Color2\":\"#3F8ECA\",\"Sound_SK\":\"1\"", config);
+        Assert.Contains("\"Name\":\"Jedlo\",\"Color1\":\"#D23E27\",\"Color2\":\"#EE8833\"", config);
     }
 
     [Fact]
@@ -97,6 +105,13 @@ public class ManagementTests
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Category", "4.wav")));
         byte[] picture = File.ReadAllBytes(Path.Combine(host.DataDir, "custom", "Picture", "c4.png"));
         Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, Photo))[16..24], picture[16..24]);
+
+        // After a restart without its picture, a new photo of the user's category is stored again.
+        File.Delete(Path.Combine(host.DataDir, "custom", "Picture", "c4.png"));
+        host.Run(Manage, "click PanelManageCardMenu/ButtonCategories", "click PanelCategories/Categories/Content/CategoryItem(Clone)#4",
+            "click PanelCategories/Categories/Content/CategoryItem(Clone)#4/Popup/ButtonEdit", "click PanelCategoryEdit/ImagePicker/ButtonCamera",
+            "click PanelCategoryEdit/ButtonSave");
+        Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Picture", "c4.png")));
     }
 
     [Fact]
@@ -113,13 +128,19 @@ public class ManagementTests
         }.Concat(ManagementTests.Edit(Edit)).Concat(new[]
         {
             "click " + Edit + "/Tabs/ButtonCategories", "click " + Edit + "/CategoriesPicker/Content/CategoryPick(Clone)",
-            "click " + Edit + "/CategoriesPicker/Content/CategoryPick(Clone)#3", "click " + Edit + "/ButtonSave",
+            "click " + Edit + "/CategoriesPicker/Content/CategoryPick(Clone)#3", "click " + Edit + "/Tabs/ButtonColors", "click " + Edit + "/ButtonSave",
             "click " + Edit + "/ButtonBack", "show PanelMain/Cards", "click " + Board + "#3", "show PanelMain/Cards",
-            "click PanelMain/Cards/Content/ButtonCard(Clone)#3",
+            "click PanelMain/Cards/Content/ButtonCard(Clone)#3", Manage, "click PanelManageCardMenu/ButtonCards",
+            "click " + Cards, "click " + Cards + "/Popup/ButtonEdit", "click " + Edit + "/Colors/Content/ColorTile(Clone)#4",
+            "click " + Edit + "/Tabs/ButtonSound", "click " + Edit + "/Sound/Play", "click " + Edit + "/Tabs/ButtonCategories",
+            "show " + Edit + "/CategoriesPicker", "click " + Edit + "/ButtonSave",
         }).ToArray());
 
         Assert.Empty(HostProcess.Texts(output.Substring(0, output.IndexOf("Audio: play kat_hracky"))));
-        Assert.Equal(new[] { "LOPTA", "AUTO", "MORE" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
+        string picker = HostProcess.Last(output, "CategoriesPicker");
+        Assert.Equal(new[] { "LOPTA", "AUTO", "MORE" }, HostProcess.Texts(HostProcess.Last(output, "Cards").Replace(picker, "")));
+        Assert.Equal(new[] { "Ja", "✓", "Jedlo", "Hračky" }, HostProcess.Texts(picker));
+        Assert.Contains("Audio: play sym_ja", output);
         Assert.Contains("Audio: play  (0.50s)", HostProcess.Last(output, "Cards"));
         string config = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
         Assert.Contains("\"SymbolsMap\":[\"1\"]", config);
@@ -127,6 +148,7 @@ public class ManagementTests
         Assert.Contains("\"SymbolsMap\":[\"5\",\"6\",\"4\"]", config);
         Assert.Matches("\"Locale\":\"sym_ja\"[^}]*\"IsSelected\":false", config);
         Assert.Matches("\"Name\":\"More\",\"Color1\":\"#000000\",\"Color2\":\"#3F8ECA\",\"Sound\":\"4\"", config);
+        Assert.Contains("\"Name\":\"ja\",\"Color1\":\"#3F8ECA\",\"Color2\":\"#D23E27\"", config);
     }
 
     [Fact]
@@ -158,6 +180,26 @@ public class ManagementTests
         {
             Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", file)), file);
         }
+
+        // After a restart without the pictures, new photos of the user's cards are stored again.
+        Array.ForEach(Directory.GetFiles(Path.Combine(host.DataDir, "custom", "Picture")), File.Delete);
+        const string Pick = "click PanelEditCard/CardPicker/Cards/Content/ButtonCard(Clone)";
+        const string Card = "PanelEditCard/ColorPicker";
+        const string Back = "click PanelEditCard/NaviColorPicker/ButtonBackColorPicker";
+        host.Run(
+            Manage, "click PanelManageCardMenu/ButtonCards", "click PanelSymbols/Categories/Content/ButtonCategory(Clone)#3",
+            "click PanelSymbols/Cards/Content/CardItem(Clone)#3", "click PanelSymbols/Cards/Content/CardItem(Clone)#3/Popup/ButtonEdit",
+            "click PanelSymbolEdit/ImagePicker/ButtonCamera", "click PanelSymbolEdit/ButtonSave", "click PanelSymbolEdit/ButtonBack",
+            Manage, "click PanelManageCardMenu/ButtonEditCard", "click PanelEditCard/CardPicker/Categories/Content/ButtonCategory(Clone)#2",
+            Pick + "#2", "click " + Card + "/ButtonSave", Back, Pick + "#3", "click " + Card + "/Sound/Delete",
+            "click " + Card + "/ImagePicker/ButtonCamera", "click " + Card + "/Colors/Content/ColorTile(Clone)#4",
+            "click " + Card + "/ButtonSave", Back, Pick + "#3", "click " + Card + "/ButtonSave");
+
+        Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Picture", "s7.png")));
+        Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Picture", "s8.png")));
+        string config = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
+        Assert.Contains("\"Name\":\"voda\",\"Color1\":\"#00FFFF\",\"Color2\":\"#FFFFFF\",\"Sound\":\"sym_voda\"", config);
+        Assert.Contains("\"Name\":\"Mačka\",\"Color1\":\"#D23E27\",\"Color2\":\"\",\"Sound\":\"\"", config);
     }
 
     [Fact]
