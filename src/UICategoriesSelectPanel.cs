@@ -18,7 +18,8 @@ public class UICategoriesSelectPanel : MonoBehaviour, IRefreshable
 
     void Start()
     {
-        Initialize();
+        // A panel already filled by RefreshContent when it opened is not filled again.
+        RefreshContent();
     }
 
     void Update()
@@ -65,8 +66,7 @@ public class UICategoriesSelectPanel : MonoBehaviour, IRefreshable
     }
 
     /// <summary>
-    /// Only buttons tracked in the queue are destroyed. Children created by the picker subclass are
-    /// not queued.
+    /// Only buttons tracked in the queue are destroyed; the picker subclass queues its buttons too.
     /// </summary>
     protected void Clear()
     {

@@ -31,24 +31,31 @@ public class UIManageCard : MonoBehaviour
         if (symbol.Id == "-1")
         {
             app.AddSymbol(symbol);
+            symbol.Sound = symbol.Sound_SK = UIAudioRecorder.FollowId(symbol.Sound_SK, symbol.Id, UIAudioRecorder.GetCustomAudioPath);
 
             foreach (Category category in PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().GetSelectedCategories())
             {
                 category.AddSymbol(symbol);
             }
-
-            app.SaveConfig();
         }
         else
         {
             app.UpdateSymbol(symbol, false);
             app.UpdateSymbolInCategories(symbol);
-            app.SaveConfig();
         }
+
+        // Like UIPanelSymbolNew.AddSymbol, a custom card's photo is stored where its picture is read.
+        if (symbol.IsCustom && symbol.GetTexture() != null)
+        {
+            symbol.Image1 = symbol.Image2 = "s" + symbol.Id;
+            UIPanelCardNew2.SaveTextureToFile(symbol.GetTexture(), DrawingService.GetCustomPicturePath(symbol.Image1, true));
+        }
+        app.SaveConfig();
 
         // replace symbol in all panels with same symbol (panel /category/search/filter results)
         foreach (GameObject refreshObj in RefreshCardList)
         {
+            refreshObj.GetComponent<IRefreshable>().SetNeedRefresh();
             refreshObj.GetComponent<IRefreshable>().RefreshContent();
         }
     }

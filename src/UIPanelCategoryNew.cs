@@ -32,6 +32,7 @@ public class UIPanelCategoryNew : UIPanelCardNew2
         Category category = categoryEdit.GetCard();
         App app = Injector.Resolve<App>();
         app.AddCategory(category);
+        category.Sound_SK = UIAudioRecorder.FollowId(category.Sound_SK, category.Id, UIAudioRecorderCategory.GetCustomAudioPath);
 
         var cardTexture = category.GetTexture();
         if (cardTexture != null)
@@ -53,6 +54,12 @@ public class UIPanelCategoryNew : UIPanelCardNew2
         Category category = categoryEdit.GetCard();
         App app = Injector.Resolve<App>();
         app.UpdateCategory(category);
+        // A custom category's new photo is stored where its picture is read, as AddCategory does.
+        if (category.IsCustom && category.GetTexture() != null)
+        {
+            category.Image1 = category.Image2 = "c" + category.Id;
+            SaveTextureToFile(category.GetTexture(), DrawingService.GetCustomPicturePath(category.Image1, true));
+        }
 
         app.SaveConfig();
         Injector.Resolve<UIGlobal>().RefreshCategories();
@@ -66,8 +73,9 @@ public class UIPanelCategoryNew : UIPanelCardNew2
     {
         CategoryEdit.GetComponent<UICategoryEdit>().Clear();
         PanelAudioPicker.GetComponent<UIAudioRecorderCategory>().Initialize();
-        PanelImagePicker.GetComponent<UIPanelImagePickerCategory>().Reset();
+        // The picture tab is shown first: the picker finds its delete button's label only while active.
         ShowImagePickerContent();
+        PanelImagePicker.GetComponent<UIPanelImagePickerCategory>().Reset();
     }
 
 

@@ -31,6 +31,7 @@ public class UIPanelSymbolNew : UIPanelCardNew2
     {
         this.RefreshSymbol(symbol);
         this.PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().Initialize(symbol);
+        this.PanelAudioPicker.GetComponent<UIAudioRecorderSymbol>().Initialize();
         UIState uiState = Injector.Resolve<UIState>();
         uiState.ShowPanelSymbolEdit();
     }
@@ -50,6 +51,7 @@ public class UIPanelSymbolNew : UIPanelCardNew2
 
         App app = Injector.Resolve<App>();
         app.AddSymbol(symbol);
+        symbol.Sound = symbol.Sound_SK = UIAudioRecorder.FollowId(symbol.Sound_SK, symbol.Id, UIAudioRecorder.GetCustomAudioPath);
 
         foreach (Category category in this.PanelCategoriesPicker.GetComponent<UICategoriesPickerNewCardPanel>().GetSelectedCategories())
         {
@@ -66,7 +68,7 @@ public class UIPanelSymbolNew : UIPanelCardNew2
             symbol.Image2 = symbol.Image1;
 
             string filePath = DrawingService.GetCustomPicturePath(symbol.Image1, true);
-            this.SaveTextureToFile(tImage, filePath);
+            SaveTextureToFile(tImage, filePath);
         }
 
         // The config is saved only after the image file is written, and the category and card
@@ -92,6 +94,12 @@ public class UIPanelSymbolNew : UIPanelCardNew2
         }
 
         app.UpdateSymbolInCategories(symbol);
+        // A custom card's new photo is stored where its picture is read, as AddSymbol does.
+        if (symbol.IsCustom && symbol.GetTexture() != null)
+        {
+            symbol.Image1 = symbol.Image2 = "s" + symbol.Id;
+            SaveTextureToFile(symbol.GetTexture(), DrawingService.GetCustomPicturePath(symbol.Image1, true));
+        }
         app.SaveConfig();
         UIGlobal uiGlobal = Injector.Resolve<UIGlobal>();
         uiGlobal.RefreshCategories();
