@@ -38,5 +38,6 @@ public class UIManager : MonoBehaviour
 	public void CloseAuth()
 	{
 		Animator.SetTrigger("CloseAuth");
+		Injector.Resolve<UIState>().ShowMainPanel();
 	}
 }

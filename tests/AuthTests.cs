@@ -89,9 +89,9 @@ public class AuthTests
     }
 
     /// <summary>
-    /// Shows the main board again, which redraws it.
+    /// Closes the account screen, which shows the main board again.
     /// </summary>
-    static readonly string[] Board = { $"click {Default}ButtonBack", "click PanelMain/Menu/ButtonSequences", "click PanelSequenceList/ButtonBack" };
+    static readonly string[] Board = { $"click {Default}ButtonBack" };
     const string Food = "show PanelMain/Categories/Content/ButtonCategory(Clone)#2/Text", AdminBack = "click Admin/ButtonBackAdmin";
 
     [Fact]
