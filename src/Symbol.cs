@@ -107,8 +107,7 @@ public class Symbol : IConfigurable, IDrawable
         dictionary.Add("Name", Name);
         dictionary.Add("Color1", Color1);
         dictionary.Add("Color2", Color2);
-        // Written under the key "Sound" from Sound_SK, while OverwriteConfiguration reads
-        // "Sound_SK"; the two keys differ.
+        // Written under the key "Sound" from Sound_SK; OverwriteConfiguration reads it into Sound.
         dictionary.Add("Sound", Sound_SK);
         dictionary.Add("IsCustom", IsCustom);
 
@@ -121,7 +120,7 @@ public class Symbol : IConfigurable, IDrawable
         Name = collection["Name"].ToString();
         Color1 = collection["Color1"].ToString();
         Color2 = collection["Color2"].ToString();
-        Sound = collection["Sound_SK"].ToString();
+        Sound = collection["Sound"].ToString();
         // Throws if the value under "IsCustom" is not a boxed bool.
         IsCustom = (bool)collection["IsCustom"];
     }

@@ -77,6 +77,19 @@ public class SymbolTests
         Assert.Equal("ja", symbol.Name);
         Assert.Equal("Moje", named.Name);
     }
+
+    [Fact]
+    public void AConfigurationReadFromOneCardIsWrittenOntoAnother()
+    {
+        Symbol symbol = new Symbol { CategoryId = "2", Name = "Moje", Color1 = "#000000", Sound_SK = "pes", IsCustom = true };
+        Symbol copy = new Symbol();
+
+        copy.OverwriteConfiguration(symbol.GetConfiguration());
+
+        Assert.Equal("Moje", copy.Name);
+        Assert.Equal("pes", copy.Sound);
+        Assert.True(copy.IsCustom);
+    }
 }
 
 [Collection("App")]
