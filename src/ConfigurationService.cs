@@ -141,7 +141,7 @@ public class ConfigurationService
         _localizationService.LoadDownloadedAssetsLocale();
 
         var categories = CSVReader.ReadStr<Category>(
-            new StreamReader(Application.persistentDataPath + "/assets/Configs/Categories.json").ReadToEnd()
+            File.ReadAllText(Application.persistentDataPath + "/assets/Configs/Categories.json")
         );
         foreach (Category category in categories)
         {
@@ -155,7 +155,7 @@ public class ConfigurationService
         yield return null;
 
         var symbols = CSVReader.ReadStr<Symbol>(
-            new StreamReader(Application.persistentDataPath + "/assets/Configs/Symbols.json").ReadToEnd()
+            File.ReadAllText(Application.persistentDataPath + "/assets/Configs/Symbols.json")
         );
         foreach (Symbol symbol in symbols)
         {
@@ -247,8 +247,8 @@ public class ConfigurationService
                 yield return wfs;
             }
             
-            // Only network errors are checked; an HTTP error reply is still written as the zip.
-            if (!webRequest.isNetworkError)
+            // Network and HTTP errors keep the current pack; only a good reply is written as the zip.
+            if (!webRequest.isNetworkError && !webRequest.isHttpError)
             {
                 string zipFile = Path.Combine(Application.persistentDataPath, "assets.zip");
                 File.WriteAllBytes(zipFile, webRequest.downloadHandler.data);

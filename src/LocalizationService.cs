@@ -44,7 +44,7 @@ public class LocalizationService
 	public void LoadDownloadedAssetsLocale()
     {
 		_app = Injector.Resolve<App>();
-		var streamReader = new StreamReader(Application.persistentDataPath + "/assets/Configs/Locale.json");
+		using var streamReader = new StreamReader(Application.persistentDataPath + "/assets/Configs/Locale.json");
 		var csvString = streamReader.ReadToEnd();
 		var locales = CSVReader.ReadStr<Locale>(csvString);
 

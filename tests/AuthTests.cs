@@ -200,6 +200,8 @@ public class AuthTests
             custom = Directory.CreateDirectory(Path.Combine(host.DataDir, "custom")).FullName;
             output = host.Run(Commands(Open, $"click {Default}ButtonUpdateData", progress, "wait 1", progress,
                 $"click {Default}ButtonReset", "wait 1", progress, Board, "show PanelMain", "click PanelMain/Cards/Content/ButtonCard(Clone)", "wait 1"));
+            host.Environment["ASSETS_URL"] = server.Url + "missing.zip";
+            host.Run(Open, $"click {Default}ButtonUpdateData", "wait 1");
         }
         string[] shown = Regex.Matches(output, "Progress text=\"(\\d+)\"").Select(match => match.Groups[1].Value).ToArray();
         Assert.True(int.Parse(shown[0]) < 100);
@@ -208,6 +210,7 @@ public class AuthTests
         Assert.Contains("Text text=\"ZVIERATÁ\"", output);
         Assert.Contains("kruh image= color", output);
         Assert.Contains("Audio: play pes (0.30s)", output);
+        Assert.True(File.Exists(Path.Combine(host.DataDir, "assets", "Configs", "Symbols.json")));
 
         string before = File.ReadAllText(Path.Combine(host.DataDir, "config.json"));
         host.Run(Open, $"click {Default}ButtonReset", "wait 1");
