@@ -92,15 +92,15 @@ public class UIPanelSequence: UIPanelCard
     {
         for (var i = 0; i < _symbols.Count; i++)
         {
-            // Every symbol with a matching Id is removed, and the lists shrink during the loop, so
-            // the entry that moves into index i is not checked on this pass.
-            if (_symbols[i].Id == symbol.Id)
+            // Only the given entry is removed, not other copies of the same card.
+            if (_symbols[i] == symbol)
             {
                 _symbols.RemoveAt(i);
                 // _symbolsGO and _symbols are kept index-aligned, so the same index picks the
                 // matching object.
                 Destroy(_symbolsGO.ToArray()[i]);
                 _symbolsGO.RemoveAt(i);
+                break;
             }
         }
     }

@@ -114,15 +114,16 @@ public class UIPanelTask: UIPanelCard
 
     public void RemoveSymbol(TaskSymbol symbol)
     {
-        // _taskSymbols and _symbolsGO are index-aligned; removing in the loop skips the element
-        // that shifts into index i.
+        // _taskSymbols and _symbolsGO are index-aligned; only the given entry is removed, not
+        // other copies of the same card.
         for (int i = 0; i < _taskSymbols.Count; i++)
         {
-            if (_taskSymbols[i].Id == symbol.Id)
+            if (_taskSymbols[i] == symbol)
             {
                 _taskSymbols.RemoveAt(i);
                 Destroy(_symbolsGO.ToArray()[i]);
                 _symbolsGO.RemoveAt(i);
+                break;
             }
         }
     }

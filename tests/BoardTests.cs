@@ -58,12 +58,15 @@ public class BoardTests
             "show PanelMain/Strip/Content",
             "click PanelMain/Strip/Buttons/ButtonClearSequence",
             "show PanelMain/Strip");
+        string copies = new HostProcess().Run("click " + Cards, "click " + Cards + "#2", "click " + Cards,
+            "click " + Strip + "#3", "click " + Strip + "#3/Popup/ButtonRemove", "show PanelMain/Strip/Content");
 
         string[] shows = Regex.Replace(output, "Popup(\n +Button.*\n +Text.*)+", "").Split("\nContent");
         Assert.Equal(new[] { "VODA", "JA", "CHCEM", "A" }, HostProcess.Texts(shows[1]));
         Assert.Contains("ButtonAnd image=none color=#FF0000FF", shows[1]);
         Assert.Equal(new[] { "VODA", "CHCEM", "A" }, HostProcess.Texts(shows[2]).Take(3));
         Assert.DoesNotContain("StripCard", HostProcess.Last(output, "Strip"));
+        Assert.Equal(new[] { "JA", "CHCEM" }, HostProcess.Texts(HostProcess.Last(copies, "Content")));
     }
 
     [Fact]

@@ -90,6 +90,11 @@ public class SequenceTests
         string third = host.Run(new[] { "click PanelMain/Menu/ButtonTasks", "show PanelTaskList/List", "click PanelTaskList/ButtonBack" }
             .Concat(RemoveCard("2", "1")).Concat(new[] { "click PanelMain/Menu/AdminButtons/ButtonMyTasks",
             "click PanelMyTaskList/List/Content/TaskRow(Clone)/Cards/TaskCard(Clone)", "show PanelMyTaskList/List" }).ToArray());
+        const string Pick = "click PanelNewTask/Cards/Content/ButtonCard(Clone)#";
+        string copies = new HostProcess { Arguments = "--admin" }.Run("click PanelMain/Menu/AdminButtons/ButtonNewTask",
+            "click PanelNewTask/Categories/Content/ButtonCategory(Clone)#2", Pick + "1", Pick + "2", Pick + "1",
+            "click PanelNewTask/Strip/Content/StripCard(Clone)#1", "click PanelNewTask/Strip/Content/StripCard(Clone)#1/Popup/ButtonRemove",
+            "show PanelNewTask/Strip/Content");
 
         Assert.Equal("| JABLKO VODA | JABLKO | JABLKO VODA | JABLKO VODA | JABLKO VODA", Cards(first));
         Assert.DoesNotContain("Not clickable", first);
@@ -101,6 +106,7 @@ public class SequenceTests
         Assert.Contains("Text text=\"VODA\"", shows[1]);
         Assert.EndsWith("Audio: play  (0.50s)\n", second);
         Assert.Equal("| JABLKO Done VODA | VODA Done", Cards(third));
+        Assert.Equal("VODA A JABLKO A", Cards(copies));
         Assert.Contains("\"Tasks\":[{\"id\":1,\"sequence\":\"4|check\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
     }
 }
