@@ -31,14 +31,20 @@ public class UIPlatformPanel : MonoBehaviour, IConditionalPanel
 	}
 
     /// <summary>
-    /// Visibility depends only on the configured Platform value, not on the running platform: only
-    /// UNITY_STANDALONE_WIN passes.
+    /// Visible when the running platform, player or editor, is the configured one.
     /// </summary>
     public bool ShouldBeVisible()
     {
-		if (Platform == TypePlatform.UNITY_STANDALONE_WIN)
+		switch (Platform)
 		{
-			return true;
+			case TypePlatform.UNITY_STANDALONE_WIN:
+				return Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor;
+			case TypePlatform.UNITY_STANDALONE_OSX:
+				return Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.OSXEditor;
+			case TypePlatform.UNITY_ANDROID:
+				return Application.platform == RuntimePlatform.Android;
+			case TypePlatform.UNITY_IOS:
+				return Application.platform == RuntimePlatform.IPhonePlayer;
 		}
 
 		return false;

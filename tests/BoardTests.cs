@@ -102,6 +102,7 @@ public class BoardTests
         Assert.DoesNotContain("AdminButtons", output);
         Assert.Equal(new[] { "JA", "CHCEM", "VODA" }, HostProcess.Texts(HostProcess.Last(output, "Cards")));
         Assert.Contains("AdminButtons", admin);
+        Assert.DoesNotContain("DesktopTools", admin);
         Assert.DoesNotContain("ButtonRecord", admin);
     }
 }

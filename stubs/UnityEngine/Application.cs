@@ -39,14 +39,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// STUB_PLATFORM names a RuntimePlatform value; LinuxPlayer by default.
+        /// STUB_PLATFORM names a RuntimePlatform value; WindowsPlayer by default.
         /// </summary>
         public static RuntimePlatform platform
         {
             get
             {
                 return Enum.TryParse(Environment.GetEnvironmentVariable("STUB_PLATFORM"), true, out RuntimePlatform value)
-                    ? value : RuntimePlatform.LinuxPlayer;
+                    ? value : RuntimePlatform.WindowsPlayer;
             }
         }
     }
