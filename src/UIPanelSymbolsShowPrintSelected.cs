@@ -56,13 +56,16 @@ public class UIPanelSymbolsShowPrintSelected : MonoBehaviour, IRefreshable
     }
 
     /// <summary>
-    /// Starts the export; it assumes at least one selected symbol, as the first draw indexes the
-    /// list.
+    /// Starts the export; with no selected symbol there is nothing to export.
     /// </summary>
     public void TriggerExportPdf()
     {
         this._symbolsExport = UIPanelPrintManage.GetSelected();
         this._exportIndex = 0;
+        if (this._symbolsExport.Count == 0)
+        {
+            return;
+        }
 
         this._document = new PdfDocument();
         this.ExportPdfPanel.SetActive(true);
@@ -133,6 +136,7 @@ public class UIPanelSymbolsShowPrintSelected : MonoBehaviour, IRefreshable
         tex.ReadPixels(new Rect(Screen.width / 2 - width / 2, Screen.height / 2 - height / 2, width, height), 0, 0, false);
         tex.Apply();
         byte[] bytes = tex.EncodeToPNG();
+        Destroy(tex);
         MemoryStream stream = new MemoryStream();
         stream.Write(bytes, 0, bytes.Length);
         stream.Flush();

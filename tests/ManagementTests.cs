@@ -223,8 +223,12 @@ public class ManagementTests
             "click PanelPrintManage/Categories/Content/ButtonCategory(Clone)#3", Card + "#2",
             "click PanelPrintManage/ButtonShowSelected", "show PanelPrintShowSelected/Content",
             "click PanelPrintShowSelected/ButtonExport", "wait 1");
+        string none = Host().Run(Manage, "click PanelManageCardMenu/ButtonPrint", "click PanelPrintManage/ButtonShowSelected",
+            "click PanelPrintShowSelected/ButtonExport", "wait 1", "show PanelPrintShowSelected");
 
         Assert.Equal(new[] { "JA", "AUTO" }, HostProcess.Texts(output));
+        Assert.DoesNotContain("Exception", none);
+        Assert.DoesNotContain("\n  Export\n", none);
         string pdf = File.ReadAllText(Directory.GetFiles(host.DataDir, "*.pdf").Single());
         Assert.StartsWith("%PDF", pdf);
         Assert.Contains("/Type/Pages/Count 1", pdf);
