@@ -165,8 +165,12 @@ public class UIPanelAdminCreateSymbol : MonoBehaviour
         ButtonRemoveSound.gameObject.SetActive(_shouldSaveSound);
     }
 
+    /// <summary>
+    /// A take still running when the panel closes is ended; the next opening starts a new draft.
+    /// </summary>
     private void OnDisable()
     {
+        Microphone.End(_microphoneDeviceName);
     }
 
     /// <summary>

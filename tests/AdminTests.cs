@@ -103,6 +103,8 @@ public class AdminTests
             "click PanelMain/Cards/Content/ButtonCard(Clone)#3", "click PanelMain/Menu/AdminButtons/ButtonManageCards",
             "click PanelManageCardMenu/ButtonCards", "click PanelSymbols/Cards/Content/CardItem(Clone)",
             "click PanelSymbols/Cards/Content/CardItem(Clone)/Popup/ButtonRemove", "click Admin/DefaultPanel/ButtonCreateSymbol", "click " + panel + "ButtonSave");
+        string reopened = Admin().Run("click Admin/DefaultPanel/ButtonCreateSymbol", "click " + panel + "ButtonRecordSound", "wait 1", Back,
+            "click Admin/DefaultPanel/ButtonCreateSymbol", "show Admin/CreateSymbolPanel");
 
         Assert.Contains("Photo raw=4x4", output);
         Assert.Contains("ButtonSelectCategory image=none color=#FFFFFFFF button=on normal=#FFFFFFFF\n  Text text=\"Hračky\"", output);
@@ -115,6 +117,8 @@ public class AdminTests
         Assert.Contains("\"Id\":\"c8\"", File.ReadAllText(Path.Combine(host.DataDir, "config.json")));
         Assert.True(File.Exists(Path.Combine(host.DataDir, "custom", "Audio", "Card", "c7_sound.wav")));
         Assert.Equal(Color.red, PixelOf(Path.Combine(host.DataDir, "custom", "Picture", "c7_image.png")));
+        Assert.Contains("ButtonRecordSound", reopened);
+        Assert.DoesNotContain("ButtonStopRecording", reopened);
     }
 
     [Fact]
