@@ -65,7 +65,7 @@ public class UIAudioRecorderCategory : UIAudioRecorder
         // Same test as the base class, but only Sound_SK is checked for categories.
         if (_category.Id != _category.Sound_SK && _category.Sound_SK.Length > 0)
         {
-            AudioUtil.SetClip(Resources.Load<AudioClip>(Path.Combine("Audio", _category.Sound_SK)));
+            AudioUtil.SetClip(Resources.Load<AudioClip>("Audio/" + _category.Sound_SK));
             AudioUtil.Play();
         }
         else
@@ -87,8 +87,6 @@ public class UIAudioRecorderCategory : UIAudioRecorder
     {
         AudioUtil.SetClip(null);
         _category.Sound_SK = "";
-        // RefreshContent runs Initialize only while the refresh flag is set; otherwise the buttons
-        // keep their old state.
-        RefreshContent();
+        Initialize();
     }
 }

@@ -78,7 +78,7 @@ public class UICategoriesSelectPanel : MonoBehaviour, IRefreshable
 
     public void EditCategory(Category category)
     {
-        Canvas.GetComponent<UIState>().ShowPanelCategoryEdit();
+        Injector.Resolve<UIPanelManageCategory>().EditCategory(category.Id);
     }
 
     public void SetNeedRefresh()

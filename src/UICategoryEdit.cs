@@ -43,6 +43,11 @@ public class UICategoryEdit : MonoBehaviour
 			Text.text = category.Name.ToUpper(new CultureInfo("en-US", false));
 			Input.GetComponent<InputField>().text = Text.text;
 		}
+		else
+		{
+			Text.text = "";
+			Input.GetComponent<InputField>().text = "";
+		}
 	}
 
 

@@ -16,8 +16,7 @@ public class UIColorTypeButton : MonoBehaviour
     private readonly Color _textNormal = Color.black;
     private UIPanelColors _uiPanelColors;
     /// <summary>
-    /// Static list shared by every instance; destroyed buttons stay listed, hence the null check in
-    /// UnselectAll.
+    /// Static list shared by every instance; a button leaves it when destroyed.
     /// </summary>
     private static List<UIColorTypeButton> _allButtons;
     // button is selected for changing front/back color
@@ -31,6 +30,11 @@ public class UIColorTypeButton : MonoBehaviour
         }
 
         _allButtons.Add(this);
+    }
+
+    private void OnDestroy()
+    {
+        _allButtons.Remove(this);
     }
 
     // Start is called before the first frame update

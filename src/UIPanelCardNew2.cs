@@ -63,6 +63,7 @@ public class UIPanelCardNew2 : MonoBehaviour
         // Saved as PNG despite JPG elsewhere; always returns true, errors surface only as
         // exceptions.
         File.WriteAllBytes ( fullFileName, _myTexture2D.EncodeToPNG() );
+        Destroy( _myTexture2D );
 
         return true;
     }

@@ -62,6 +62,10 @@ public class UIPanelColorsSymbol : UIPanelColors
         }
 
         var symbol = ((UIPanelSymbol)_uiPanelCard).GetCard();
+        if (symbol == null)
+        {
+            return;
+        }
         symbol.Color1 = _frontColorHex;
         symbol.Color2 = _backColorHex;
         PanelSymbolNew.GetComponent<UIPanelSymbolNew>().RefreshSymbol(symbol);

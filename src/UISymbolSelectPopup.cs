@@ -49,7 +49,10 @@ public class UISymbolSelectPopup : MonoBehaviour
     /// </summary>
     public virtual void Initialize(Symbol symbol)
     {   
-        this.gameObject.GetComponentInChildren<Text>().text = symbol.Name.ToUpper(new System.Globalization.CultureInfo("en-US", false));
+        if (symbol.Name != null)
+        {
+            this.gameObject.GetComponentInChildren<Text>().text = symbol.Name.ToUpper(new System.Globalization.CultureInfo("en-US", false));
+        }
 
         this._drawingService = Injector.Resolve<DrawingService>();
         this._drawingService.DrawPrepared(symbol, this.ImageContainer, this.ImageContainer.gameObject);
