@@ -187,7 +187,7 @@ public class ConfigurationService
         }
         // Progress runs 0–20 during download, then 23–27 unpacking, 30–90 loading, 95 and 100 at
         // refresh.
-        yield return LoadWebConfiguration3(progressText);
+        yield return LoadWebConfiguration(progressText);
         yield return SaveUserConfigurationToFile();
         AudioUtil.ResetAudioSettings();
         if (progressText != null)
@@ -201,14 +201,14 @@ public class ConfigurationService
         }
     }
 
-    public IEnumerator LoadWebConfiguration3(Text progressText = null)
+    public IEnumerator LoadWebConfiguration(Text progressText = null)
     {
         yield return DownloadAssets(progressText);
     }
 
     public IEnumerator UpdateConfigurationFromWeb(Text progressText = null)
     {
-        yield return LoadWebConfiguration3(progressText);
+        yield return LoadWebConfiguration(progressText);
         yield return SaveUserConfigurationToFile();
         AudioUtil.ResetAudioSettings();
         if (progressText != null)
