@@ -8,7 +8,7 @@ public class UICardButtonItem : UISymbol
     /// </summary>
     public void OnClick()
 	{
-		_uiPanelCard.SetSymbol(new SequenceSymbol(m));
+		_uiPanelCard.SetSymbol(new SequenceSymbol(_cardSymbol));
 		PlaySymbol();
 	}
 }

@@ -16,12 +16,12 @@ public class UICardButtonItemSelectable : UICardButtonItem
 	public override void Initialize(Symbol symbol)
 	{
 		base.Initialize(symbol);
-		setSelected(m.IsSelected);
+		setSelected(_cardSymbol.IsSelected);
 	}
 
 	protected void setSelected(bool selected)
 	{
-		m.IsSelected = selected;
+		_cardSymbol.IsSelected = selected;
 		gameObject.GetComponentInChildren<UICategorySelectButton>().Initialize(selected);
 	}
 
@@ -31,8 +31,8 @@ public class UICardButtonItemSelectable : UICardButtonItem
 	/// </summary>
 	public void OnClick()
 	{
-		m.IsSelected = !m.IsSelected;
-		Initialize(m);
+		_cardSymbol.IsSelected = !_cardSymbol.IsSelected;
+		Initialize(_cardSymbol);
 		persistCard();
 		Injector.Resolve<UIGlobal>().RefreshCards();
 	}

@@ -7,7 +7,7 @@ public class UICardButtonTaskItem : UISymbol
     /// </summary>
     public void OnClick()
 	{
-		((UIPanelTask) _uiPanelCard).SetSymbol(new TaskSymbol(m));
+		((UIPanelTask) _uiPanelCard).SetSymbol(new TaskSymbol(_cardSymbol));
 		PlaySymbol();
 	}
 }

@@ -11,7 +11,7 @@ public class UICardSequenceItemEdit : UICardSequenceItem
 	{
 		InputField input = gameObject.GetComponentInChildren<InputField>();
 		if (input == null) return;
-		if (m == null) m = new Symbol();
-		m.Name = input.text;
+		if (_cardSymbol == null) _cardSymbol = new Symbol();
+		_cardSymbol.Name = input.text;
 	}
 }

@@ -56,11 +56,11 @@ public class UICardSequenceItemPopup : UICardSequenceItem
 	{
 		if (_uiPanelTask != null)
 		{
-			_uiPanelTask.RemoveSymbol((TaskSymbol) this.m);
+			_uiPanelTask.RemoveSymbol((TaskSymbol) this._cardSymbol);
 		}
 		if (_uiPanelSequence != null)
 		{
-			_uiPanelSequence.RemoveSymbol((SequenceSymbol) this.m);
+			_uiPanelSequence.RemoveSymbol((SequenceSymbol) this._cardSymbol);
 		}
 	}
 

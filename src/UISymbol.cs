@@ -11,7 +11,7 @@ public class UISymbol : MonoBehaviour
     
     protected DrawingService _drawingService;
 
-    protected Symbol m;
+    protected Symbol _cardSymbol;
 
     protected UIPanelCard _uiPanelCard;
 
@@ -28,18 +28,18 @@ public class UISymbol : MonoBehaviour
     /// </summary>
     public virtual void Initialize(Symbol symbol)
     {
-        m = symbol;
+        _cardSymbol = symbol;
         if (symbol.Name != null)
         {
             Text.text = symbol.Name.ToUpper(new CultureInfo("en-US", false));
         }
         _drawingService = Injector.Resolve<DrawingService>();
-        _drawingService.DrawSimple(m, ImageContainer, this.gameObject);
+        _drawingService.DrawSimple(_cardSymbol, ImageContainer, this.gameObject);
     }
     
     public Symbol GetSymbol()
     {
-        return m;
+        return _cardSymbol;
     }
 
     public bool HasAnd()
@@ -51,9 +51,9 @@ public class UISymbol : MonoBehaviour
     public void PlaySymbol()
     {
         // A symbol with no sound plays nothing.
-        if (m != null && m.Sound != null && m.Sound.Length > 0)
+        if (_cardSymbol != null && _cardSymbol.Sound != null && _cardSymbol.Sound.Length > 0)
         {
-            AudioUtil.PlaySymbolAudioClip(m.Sound, this);
+            AudioUtil.PlaySymbolAudioClip(_cardSymbol.Sound, this);
         }
     }
 }
