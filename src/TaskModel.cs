@@ -86,9 +86,9 @@ public class TaskModel : SequenceModel
         return s.ToString();
     }
 
-    public static TaskSymbol[] getTaskSymbols(int TaskId)
+    public static TaskSymbol[] getTaskSymbols(int taskId)
     {
-        TaskModel task = GetSequence(TaskId);
+        TaskModel task = GetSequence(taskId);
         App app = Injector.Resolve<App>();
 
         // The sequence format is "id[|check],id[|check],...".

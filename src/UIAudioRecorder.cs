@@ -80,7 +80,7 @@ public class UIAudioRecorder : MonoBehaviour, IRefreshable
         if (!Microphone.IsRecording(null) && AudioUtil.HasClip() && _quitRecording)
         {
             _quitRecording = false;
-            Text text = GetComponentInChildren<Text>(); ;
+            Text text = GetComponentInChildren<Text>();
             text.color = this.ActiveColor;
 
             // Silence is trimmed before saving, so the stored file holds only the trimmed clip.

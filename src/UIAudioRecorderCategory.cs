@@ -22,16 +22,16 @@ public class UIAudioRecorderCategory : UIAudioRecorder
         if (!Microphone.IsRecording(null) && AudioUtil.HasClip() && _quitRecording)
         {
             _quitRecording = false;
-            Text text = GetComponentInChildren<Text>(); ;
+            Text text = GetComponentInChildren<Text>();
             text.color = this.ActiveColor;
 
             AudioUtil.TrimSilence();
 
             // The category is read again here because the panel may show a different one than at
             // Initialize.
-            Category symbol = _uiPanelCategory.GetCard();
-            AudioUtil.SaveClip(GetCustomAudioPath(symbol.Id));
-            symbol.Sound_SK = symbol.Id;
+            Category category = _uiPanelCategory.GetCard();
+            AudioUtil.SaveClip(GetCustomAudioPath(category.Id));
+            category.Sound_SK = category.Id;
 
             Initialize();
         }

@@ -21,7 +21,7 @@ public class UIAudioRecorderSymbol : UIAudioRecorder
         if (!Microphone.IsRecording(null) && AudioUtil.HasClip() && _quitRecording)
         {
             _quitRecording = false;
-            Text text = GetComponentInChildren<Text>(); ;
+            Text text = GetComponentInChildren<Text>();
             text.color = this.ActiveColor;
 
             AudioUtil.TrimSilence();

@@ -32,7 +32,7 @@ public class UIButtonSequence : MonoBehaviour
         if (!Microphone.IsRecording(null) && AudioUtil.HasClip() && _quitRecording)
         {
             _quitRecording = false;
-            Text text = GetComponentInChildren<Text>(); ;
+            Text text = GetComponentInChildren<Text>();
             text.color = this.ActiveColor;
 
             AudioUtil.TrimSilence();

@@ -21,25 +21,25 @@ public class UIPanelAdminLogin : MonoBehaviour
 
     public void Login()
     {
-        LocalizationService locale = Injector.Resolve<LocalizationService>();
+        LocalizationService localizationService = Injector.Resolve<LocalizationService>();
         ErrorText.text = "";
 
         try
         {
             // MailAddress throws on a malformed address, so the constructor serves as the format
             // check.
-            MailAddress m = new MailAddress(EmailText.text);
+            new MailAddress(EmailText.text);
         }
-        catch (Exception e)
+        catch (Exception)
         {
-            ErrorText.text = locale.Translate("chyba_nespravny_email");
+            ErrorText.text = localizationService.Translate("chyba_nespravny_email");
             return;
         }
 
         // Passwords under 8 characters are refused before any request.
         if (PasswordText.text.Length < 8)
         {
-            ErrorText.text = locale.Translate("chyba_kratke_heslo");
+            ErrorText.text = localizationService.Translate("chyba_kratke_heslo");
             return;
         }
 

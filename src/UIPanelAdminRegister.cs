@@ -21,31 +21,31 @@ public class UIPanelAdminRegister : MonoBehaviour
 
     public void Register()
     {
-        LocalizationService locale = Injector.Resolve<LocalizationService>();
+        LocalizationService localizationService = Injector.Resolve<LocalizationService>();
         ConfigurationService configurationService = Injector.Resolve<ConfigurationService>();
         ErrorText.text = "";
 
         try
         {
-            MailAddress m = new MailAddress(EmailText.text);
+            new MailAddress(EmailText.text);
         }
-        catch (Exception e)
+        catch (Exception)
         {
-            ErrorText.text = locale.Translate("chyba_nespravny_email");
+            ErrorText.text = localizationService.Translate("chyba_nespravny_email");
             return;
         }
 
         // Same length rule as login, so a registered password always passes the login check.
         if (PasswordText.text.Length < 8)
         {
-            ErrorText.text = locale.Translate("chyba_kratke_heslo");
+            ErrorText.text = localizationService.Translate("chyba_kratke_heslo");
             return;
         }
 
         // Compared only after the length check, so a short password reports length first.
         if (PasswordText.text != ConfirmedPasswordText.text)
         {
-            ErrorText.text = locale.Translate("chyba_nepotvrdene_heslo");
+            ErrorText.text = localizationService.Translate("chyba_nepotvrdene_heslo");
             return;
         }
 

@@ -47,7 +47,7 @@ public class UIPanelCategories : MonoBehaviour, IRefreshable
 
         Category firstCategory = null;
         UICategoryButton firstUICategoryButton = null;
-        UIPanelSymbols firstUIPanelSymbols = SymbolsPanel.GetComponent<UIPanelSymbols>();
+        UIPanelSymbols uiPanelSymbols = SymbolsPanel.GetComponent<UIPanelSymbols>();
 
         foreach (Category category in _app.Categories)
         {
@@ -77,7 +77,7 @@ public class UIPanelCategories : MonoBehaviour, IRefreshable
             );
 
             var uiCategory = btnCategory.GetComponent<UICategoryButton>();
-            uiCategory.Initialize(categoryToCheck, this, firstUIPanelSymbols);
+            uiCategory.Initialize(categoryToCheck, this, uiPanelSymbols);
 
             _categories.Enqueue(btnCategory);
 

@@ -58,17 +58,17 @@ public class UIPanelPrintManage : MonoBehaviour
     /// </summary>
     protected static void _addSymbol( Symbol symbol ) 
     {
-        bool _alreadyExits = false;
+        bool alreadyExists = false;
 
         for (int i = 0; i < _printSelectedSymbols.Count; i++) 
         {
             if (_printSelectedSymbols[i].Id == symbol.Id) 
             {
-                _alreadyExits = true;
+                alreadyExists = true;
             }
         }
 
-        if (_alreadyExits) 
+        if (alreadyExists) 
         {
             return;
         }

@@ -20,26 +20,24 @@ public class UIPanelSequenceRow : MonoBehaviour
 
     public void Initialize(SequenceModel sequenceModel)
     {
-        var uiPanelSequences = Injector.Resolve<UIPanelSequences>();
+        _uiPanelSequences = Injector.Resolve<UIPanelSequences>();
         _app = Injector.Resolve<App>();
         _sequenceId = sequenceModel.id;
-        _uiPanelSequences = uiPanelSequences;
         var symbols = SequenceModel.getSequenceSymbols(sequenceModel.id);
-        var container = SequenceContent;
         var localizationService = Injector.Resolve<LocalizationService>();
-        foreach (var SequenceSymbol in symbols)
+        foreach (var sequenceSymbol in symbols)
         {
             var sequenceItem = Instantiate(
                     SequenceCard,
-                    container)
+                    SequenceContent)
                 .GetComponent<UICardSequenceItem>();
             // Symbols without a stored name fall back to the translation of their locale key.
-            if (SequenceSymbol.Name == null || SequenceSymbol.Name.Length == 0)
+            if (sequenceSymbol.Name == null || sequenceSymbol.Name.Length == 0)
             {
-                SequenceSymbol.Name = localizationService.Translate(SequenceSymbol.Locale);
+                sequenceSymbol.Name = localizationService.Translate(sequenceSymbol.Locale);
             }
 
-            sequenceItem.Initialize(SequenceSymbol);
+            sequenceItem.Initialize(sequenceSymbol);
         }
         var buttons = RowButtonsPanel.GetComponentsInChildren<UIButtonSequenceRow>();
         foreach (var button in buttons)

@@ -37,13 +37,13 @@ public class UIPanelSequences : MonoBehaviour, IRefreshable
         var sequences = SequenceModel.GetSequences(true);
         foreach (var sequence in sequences)
         {
-            var c = Instantiate(
+            var row = Instantiate(
                 PanelSequenceRowPrefab,
                 Vector3.zero,
                 Quaternion.identity,
                 Content);
-            var sequenceRow = c.GetComponent<UIPanelSequenceRow>();
-            _sequenceRows.Add(c);
+            var sequenceRow = row.GetComponent<UIPanelSequenceRow>();
+            _sequenceRows.Add(row);
             sequenceRow.Initialize(sequence);
         }
     }
@@ -81,17 +81,17 @@ public class UIPanelSequences : MonoBehaviour, IRefreshable
     /// </summary>
     public virtual void DeleteSequence(int sequenceId)
     {
-        var count = 0;
+        var index = 0;
         foreach (var row in _sequenceRows)
         {
             if (row.GetComponent<UIPanelSequenceRow>().GetId() == sequenceId)
             {
-                Destroy(_sequenceRows[count]);
-                _sequenceRows.RemoveAt(count);
+                Destroy(_sequenceRows[index]);
+                _sequenceRows.RemoveAt(index);
                 SequenceModel.Delete(sequenceId);
                 return;
             }
-            count++;
+            index++;
         }
     }
 
@@ -102,8 +102,8 @@ public class UIPanelSequences : MonoBehaviour, IRefreshable
     public void EditSequence(int sequenceId)
     {
         Injector.Resolve<UIState>().ShowPanelEditMain();
-        var symbolsCanvas = PanelSequenceInit.GetComponent<UIPanelSequence>();
-        symbolsCanvas.Initialize(sequenceId);
+        var uiPanelSequence = PanelSequenceInit.GetComponent<UIPanelSequence>();
+        uiPanelSequence.Initialize(sequenceId);
     }
 
     public virtual void SetNeedRefresh()

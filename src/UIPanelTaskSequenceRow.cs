@@ -9,12 +9,10 @@ public class UIPanelTaskSequenceRow : UIPanelSequenceRow
 {
     public void Initialize(TaskModel taskModel)
     {
-        var uiPanelSequences = GetComponentInParent<UIPanelTaskSequences>();
+        _uiPanelSequences = GetComponentInParent<UIPanelTaskSequences>();
         _app = Injector.Resolve<App>();
         _sequenceId = taskModel.id;
-        _uiPanelSequences = uiPanelSequences;
         var symbols = TaskModel.getTaskSymbols(taskModel.id);
-        var container = SequenceContent;
         var localizationService = Injector.Resolve<LocalizationService>();
         UICardTaskButtonSelect prev = null;
         // Uses an indexed loop so each card gets its position.
@@ -22,7 +20,7 @@ public class UIPanelTaskSequenceRow : UIPanelSequenceRow
         {
             var sequenceItem = Instantiate(
                     SequenceCard,
-                    container)
+                    SequenceContent)
                 .GetComponent<UICardTaskButtonSelect>();
             TaskSymbol symbol = symbols[i];
             if (symbol.Name == null || symbol.Name.Length == 0)

@@ -29,13 +29,13 @@ public class UIPanelTaskSequences : UIPanelSequences
         var sequences = TaskModel.GetSequences(true);
         foreach (var taskModel in sequences)
         {
-            var c = Instantiate(
+            var row = Instantiate(
                 PanelSequenceRowPrefab,
                 Vector3.zero,
                 Quaternion.identity,
                 Content);
-            var sequenceRow = c.GetComponent<UIPanelTaskSequenceRow>();
-            _sequenceRows.Add(c);
+            var sequenceRow = row.GetComponent<UIPanelTaskSequenceRow>();
+            _sequenceRows.Add(row);
             sequenceRow.Initialize(taskModel);
         }
 
@@ -46,8 +46,8 @@ public class UIPanelTaskSequences : UIPanelSequences
     public void EditSequence(int sequenceId)
     {
         Injector.Resolve<UIState>().ShowPanelEditTask();
-        var symbolsCanvas = PanelSequenceInit.GetComponent<UIPanelTask>();
-        symbolsCanvas.Initialize(sequenceId);
+        var uiPanelTask = PanelSequenceInit.GetComponent<UIPanelTask>();
+        uiPanelTask.Initialize(sequenceId);
     }
     
     /// <summary>
@@ -56,17 +56,17 @@ public class UIPanelTaskSequences : UIPanelSequences
     /// </summary>
     public override void DeleteSequence(int sequenceId)
     {
-        var count = 0;
+        var index = 0;
         foreach (var row in _sequenceRows)
         {
             if (row.GetComponent<UIPanelTaskSequenceRow>().GetId() == sequenceId)
             {
-                Destroy(_sequenceRows[count]);
-                _sequenceRows.RemoveAt(count);
+                Destroy(_sequenceRows[index]);
+                _sequenceRows.RemoveAt(index);
                 TaskModel.Delete(sequenceId);
                 return;
             }
-            count++;
+            index++;
         }
     }
 }
