@@ -270,11 +270,11 @@ public class ConfigurationService
                 }
                 yield return null;
 
-                int[] location = { 0 };
+                int[] progress = { 0 };
                 int err_code = lzip.decompress_File(
                     zipFile,
                     Application.persistentDataPath,
-                    location, null, null, null
+                    progress, null, null, null
                 );
                 if (progressText != null)
                 {

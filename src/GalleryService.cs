@@ -11,10 +11,10 @@ public class GalleryService
                 new ExtensionFilter("Image Files", "png", "jpg", "jpeg" ),
         };
         // Single selection only; cancelling returns an empty array and the callback is not called.
-        string[] path = StandaloneFileBrowser.OpenFilePanel("Open File", "", extensions, false);
-        if (path.Length != 0)
+        string[] paths = StandaloneFileBrowser.OpenFilePanel("Open File", "", extensions, false);
+        if (paths.Length != 0)
         {
-            string filePath = path[0];
+            string filePath = paths[0];
             if (File.Exists(filePath))
             {
                 byte[] fileBytes = File.ReadAllBytes(filePath);

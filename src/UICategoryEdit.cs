@@ -56,14 +56,14 @@ public class UICategoryEdit : MonoBehaviour
 	/// </summary>
 	public void UpdateName()
 	{
-		var inputText = gameObject.GetComponentInChildren<InputField>();
-		if (inputText == null)
+		var input = gameObject.GetComponentInChildren<InputField>();
+		if (input == null)
 		{
 			return;
 		}
 
 		var category = GetCard();
-		category.Name = inputText.text;
+		category.Name = input.text;
 	}
 
 	/// <summary>

@@ -70,8 +70,8 @@ public class UIPanelCard : MonoBehaviour
 
         // The prefab holds either an edit item or a popup item; the popup one is required when the
         // edit one is absent.
-        var gameObject = Instantiate(ItemSequenceSymbolPrefab, Vector3.zero, Quaternion.identity, ContentGO);
-        var uiCardSequenceItemEdit = gameObject.GetComponent<UICardSequenceItemEdit>();
+        var symbolGO = Instantiate(ItemSequenceSymbolPrefab, Vector3.zero, Quaternion.identity, ContentGO);
+        var uiCardSequenceItemEdit = symbolGO.GetComponent<UICardSequenceItemEdit>();
 
         if (uiCardSequenceItemEdit != null)
         {
@@ -80,18 +80,18 @@ public class UIPanelCard : MonoBehaviour
         }
         else
         {
-            var uiCardSequenceItemPopup = gameObject.GetComponent<UICardSequenceItemPopup>();
+            var uiCardSequenceItemPopup = symbolGO.GetComponent<UICardSequenceItemPopup>();
             uiCardSequenceItemPopup.SetPanelCard(this);
             uiCardSequenceItemPopup.Initialize(symbol);
         }
 
-        _symbolGOs.Enqueue(gameObject);
+        _symbolGOs.Enqueue(symbolGO);
         _symbols.Add(symbol);
 
-        var inputText = gameObject.GetComponentInChildren<InputField>();
-        if (inputText != null)
+        var input = symbolGO.GetComponentInChildren<InputField>();
+        if (input != null)
         {
-            inputText.text = symbol.Name;
+            input.text = symbol.Name;
         }
 
         UIStateManageCard uiStateManageCard = Injector.Resolve<UIStateManageCard>();

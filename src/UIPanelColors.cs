@@ -86,9 +86,9 @@ public class UIPanelColors : MonoBehaviour
 
         foreach (var colorStr in CardColor.colors)
         {
-            var newColor = Instantiate(CardColorTile, Content);
-            newColor.GetComponent<UICardColorTile>().Initialize(colorStr, this);
-            newColor.GetComponent<Image>().color = CardColor.GetColorFromHexStr(colorStr);
+            var colorTile = Instantiate(CardColorTile, Content);
+            colorTile.GetComponent<UICardColorTile>().Initialize(colorStr, this);
+            colorTile.GetComponent<Image>().color = CardColor.GetColorFromHexStr(colorStr);
         }
     }
     

@@ -180,9 +180,9 @@ public class UIPanelSymbolsShowPrintSelected : MonoBehaviour, IRefreshable
 
         foreach (Symbol symbol in UIPanelPrintManage.GetSelected())
         {
-            GameObject ob = Instantiate(this.ButtonSymbolPrefab, this.ContentGO);
-            ob.GetComponent<UISymbolBase>().Initialize(symbol);
-            this._symbols.Enqueue(ob);
+            GameObject symbolButton = Instantiate(this.ButtonSymbolPrefab, this.ContentGO);
+            symbolButton.GetComponent<UISymbolBase>().Initialize(symbol);
+            this._symbols.Enqueue(symbolButton);
         }
     }
 

@@ -26,7 +26,7 @@ public class UITopPanel : MonoBehaviour
         this._refreshed = 0;
         if (active)
         {
-            System.DateTime dt1 = System.DateTime.Now;
+            System.DateTime startTime = System.DateTime.Now;
             var transforms = GetComponentsInChildren<Transform>();
             foreach (var t in transforms)
             {
@@ -37,7 +37,7 @@ public class UITopPanel : MonoBehaviour
                     this._counter++;
                 }
             }
-            Debug.Log("refresh set active:" + (System.DateTime.Now - dt1).ToString() + " count:" + _counter + " activated:" + _refreshed);
+            Debug.Log("refresh set active:" + (System.DateTime.Now - startTime).ToString() + " count:" + _counter + " activated:" + _refreshed);
         }
     }
     /// <summary>
