@@ -26,7 +26,7 @@ public class UICategoryButton : MonoBehaviour
 		this._category = category;
 		
 		// Upper-cased with fixed en-US rules so the label does not change with the device culture.
-		Text.text = category.Name.ToUpper((CultureInfo) new CultureInfo("en-US", false));
+		Text.text = category.Name.ToUpper(new CultureInfo("en-US", false));
 			
 		_button = GetComponent<Button>();
 

@@ -29,7 +29,7 @@ public class UICategoryItem : MonoBehaviour
         // saved names and selection.
         _category = Category.GetUpdatedCategory(category.Id, category);
 
-        gameObject.GetComponentInChildren<Text>().text = _category.Name.ToUpper((CultureInfo)new CultureInfo("en-US", false));
+        gameObject.GetComponentInChildren<Text>().text = _category.Name.ToUpper(new CultureInfo("en-US", false));
 
         _drawingService = Injector.Resolve<DrawingService>();
 		_drawingService.DrawPrepared(_category, ImageContainer, ImageContainer.gameObject);

@@ -67,7 +67,7 @@ public class UIPanelAdminCategory : MonoBehaviour
                 Vector3.zero, 
                 Quaternion.identity, 
                 ContentGO
-            ) as GameObject;
+            );
 
             var uiAdminSymbol = symbolGo.GetComponent<UIButtonAdminSymbol>();
             uiAdminSymbol.Initialize(symbol);

@@ -98,7 +98,7 @@ public class UIPanelSequence: UIPanelCard
                 _symbols.RemoveAt(i);
                 // _symbolsGO and _symbols are kept index-aligned, so the same index picks the
                 // matching object.
-                Destroy(_symbolsGO.ToArray()[i]);
+                Destroy(_symbolsGO[i]);
                 _symbolsGO.RemoveAt(i);
                 break;
             }
@@ -243,8 +243,6 @@ public class UIPanelSequence: UIPanelCard
     
     public void PlaySequence()
     {
-        var sequenceSymbols =
-            ContentGO.GetComponentsInChildren<UICardSequenceItem>();
         // An unsaved recorded clip takes priority over the saved file of the loaded sequence.
         if (_audioClip != null)
         {

@@ -121,7 +121,7 @@ public class UIPanelTask: UIPanelCard
             if (_taskSymbols[i] == symbol)
             {
                 _taskSymbols.RemoveAt(i);
-                Destroy(_symbolsGO.ToArray()[i]);
+                Destroy(_symbolsGO[i]);
                 _symbolsGO.RemoveAt(i);
                 break;
             }
@@ -166,8 +166,7 @@ public class UIPanelTask: UIPanelCard
             currentCardId = "";
             return;
         }
-        var c = _symbolsGO.Count;
-        for (var i = 0; i < c; i++)
+        for (var i = 0; i < _symbolsGO.Count; i++)
         {
             Destroy(_symbolsGO[i]);
         }
@@ -241,8 +240,6 @@ public class UIPanelTask: UIPanelCard
     
     public void PlaySequence()
     {
-        var sequenceSymbols =
-            ContentGO.GetComponentsInChildren<UICardSequenceItem>();
         // An unsaved clip is played before the saved task audio.
         if (_audioClip != null)
         {
