@@ -66,11 +66,11 @@ public class UIPanelSymbols : MonoBehaviour, IRefreshable
                     // The prefab decides the mode: with UICardButtonItem it adds to the sequence
                     // panel, otherwise it is a selection popup linked to the edit panel and to
                     // this list for refreshing.
-                    var cs = newSymbol.GetComponent<UICardButtonItem>();
-                    if (cs != null)
+                    var cardButton = newSymbol.GetComponent<UICardButtonItem>();
+                    if (cardButton != null)
                     {
-                        cs.SetPanelCard(uiPanelCard);
-                        cs.Initialize(symbol);
+                        cardButton.SetPanelCard(uiPanelCard);
+                        cardButton.Initialize(symbol);
                     }
                     else
                     {

@@ -41,11 +41,11 @@ public class UIPanelTasks : UIPanelSymbols
                     ContentGO);
                 // With UICardButtonTaskItem the button adds to the task panel, otherwise it works
                 // as a selection popup.
-                var cs = newSymbol.GetComponent<UICardButtonTaskItem>();
-                if (cs != null)
+                var cardButton = newSymbol.GetComponent<UICardButtonTaskItem>();
+                if (cardButton != null)
                 {
-                    cs.SetPanelCard(uiPanelTask);
-                    cs.Initialize(symbol);
+                    cardButton.SetPanelCard(uiPanelTask);
+                    cardButton.Initialize(symbol);
                 }
                 else
                 {
